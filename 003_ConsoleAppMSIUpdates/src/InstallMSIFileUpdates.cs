@@ -5,7 +5,7 @@ namespace ConsoleAppMSIUpdates
         static void Main(string[] args)
         {
             // Shell association opens the package; Main exits without awaiting installation.
-            System.Diagnostics.Process.Start(@"C:\Users\jdoe.EXAMPLEDOMAIN\Documents\MibeNix\TempMSIDownload\MibeNixSetup.msi", "/qb");
+            System.Diagnostics.Process.Start(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + @"\MibeNix\TempMSIDownload\MibeNixSetup.msi", "/qb");
         }
     }
 }

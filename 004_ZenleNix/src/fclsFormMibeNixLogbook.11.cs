@@ -82,6 +82,31 @@ namespace ZenleNix
         }
 
         /// <summary>
+        /// Unchecks both filter buttons; their handlers rebuild the full logbook.
+        /// </summary>
+        private void btnRestoreDefaults_Click(object sender, EventArgs e)
+        {
+            rbBusinessOnly.Checked = false;
+            rbPrivateOnly.Checked = false;
+        }
+
+        /// <summary>
+        /// The fuel/oil and repairs/maintenance check boxes clear and restore their cost columns
+        /// through items 2 and 3 of the settings list.
+        /// </summary>
+        private void cbFO_CheckedChanged(object sender, EventArgs e)
+        {
+            checkedListBoxSettings.SelectedIndex = 2;
+            checkedListBoxSettings.SetItemChecked(2, cbFO.Checked);
+        }
+
+        private void cbRM_CheckedChanged(object sender, EventArgs e)
+        {
+            checkedListBoxSettings.SelectedIndex = 3;
+            checkedListBoxSettings.SetItemChecked(3, cbRM.Checked);
+        }
+
+        /// <summary>
         /// Fires both when the option is checked and when it is unchecked. When checked, it filters
         /// the grid down to business trips and recomputes the TOTAL row. When unchecked, it
         /// rebuilds the full view from whichever source array matches lblLogbookDisplayType.

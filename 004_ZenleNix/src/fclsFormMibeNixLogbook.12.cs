@@ -529,6 +529,54 @@ namespace ZenleNix
     } /// End of main thread class
     
     /// <summary>
+    /// The thread choices that ChooseThreads takes.
+    /// </summary>
+    public enum ThreadProcessParameters : byte
+    {
+        ConnectDeviceCOMPort = 1,
+        InitialSetupInformation = 2,
+        DownloadLoggedData = 3,
+        DownloadPCTimeAndUpdateButtonClick = 4,
+        FormatDevice = 5,
+        BootloadDevice = 6,
+        MonitorFTPDownload = 7,
+        FTP_PCApplicationUpdate = 8
+    }
+
+    public delegate void NetworkStatusChangedHandler(object sender, NetworkStatusChangedArgs e);
+
+    /// <summary>
+    /// Network availability and its changes. The test is the form's IsNetworkConnectionAvailable,
+    /// handed in when the form is built.
+    /// </summary>
+    public static class NetworkStatus
+    {
+        public static Func<bool> AvailabilityTest;
+
+        public static bool IsAvailable
+        {
+            get { return AvailabilityTest(); }
+        }
+
+        public static event NetworkStatusChangedHandler AvailabilityChanged;
+
+        static NetworkStatus()
+        {
+            NetworkChange.NetworkAvailabilityChanged += (sender, e) => SignalAvailabilityChange(sender);
+            NetworkChange.NetworkAddressChanged += (sender, e) => SignalAvailabilityChange(sender);
+        }
+
+        private static void SignalAvailabilityChange(object sender)
+        {
+            NetworkStatusChangedHandler changed = AvailabilityChanged;
+            if (changed != null)
+            {
+                changed(sender, new NetworkStatusChangedArgs(IsAvailable));
+            }
+        }
+    }
+
+    /// <summary>
     /// Send events from main thread class
     /// 
     /// </summary>

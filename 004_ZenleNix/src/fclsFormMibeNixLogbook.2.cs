@@ -95,6 +95,7 @@ namespace ZenleNix
 
                     //UPDATE DATABASE FILE WITH REGISTRATION NUMBER INFORMATION.
                     UpdateRegNrDatabaseFile(strDisplayRegNr);
+                    CreateSubFolderDirectory();
 
                     //CONVERT PERCENTAGE USED TO LESSER VALUE <= 100% THAN INT TO BE USED FOR THE PROGRESSBAR.
                     lblMemoryPercentage.Text = dblTotalMemoryPercentageUsed.ToString("#0.0") + " %";

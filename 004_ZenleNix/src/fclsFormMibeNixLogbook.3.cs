@@ -592,6 +592,169 @@ namespace ZenleNix
 
 
         //PROCEDURE TO RESTART SEARCH FOR COM THREAD WHEN ENTERING CANCEL LOGIN DETAILS.
+        /// <summary>
+        /// Starts the worker thread of the chosen ThreadProcessParameters process.
+        /// </summary>
+        public void ChooseThreads(byte byteThreadProcess)
+        {
+            switch ((ThreadProcessParameters)byteThreadProcess)
+            {
+                case ThreadProcessParameters.ConnectDeviceCOMPort:
+                    ConnectDeviceCOMPortThread = new Thread(ConnectDeviceCOMPort);
+                    ConnectDeviceCOMPortThread.IsBackground = true;
+                    ConnectDeviceCOMPortThread.Start();
+                    break;
+                case ThreadProcessParameters.InitialSetupInformation:
+                    InitialSetupInformationThread = new Thread(SendInitialSetupInformation);
+                    InitialSetupInformationThread.IsBackground = true;
+                    InitialSetupInformationThread.Start();
+                    break;
+                default:
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Mono never raises SerialPort.DataReceived on Linux, so there a reader started when the
+        /// port opens calls the same handler whenever bytes are waiting.
+        /// </summary>
+        public void OpenSerialPort(string strPortNameValue)
+        {
+            if (serialPortMibeNix.IsOpen) serialPortMibeNix.Close();
+            serialPortMibeNix.PortName = strPortNameValue;
+            serialPortMibeNix.Open();
+            if (Type.GetType("Mono.Runtime") != null && (threadMonoSerialReader == null || !threadMonoSerialReader.IsAlive))
+            {
+                threadMonoSerialReader = new Thread(() =>
+                {
+                    try
+                    {
+                        while (serialPortMibeNix.IsOpen)
+                        {
+                            if (serialPortMibeNix.BytesToRead > 0) serialPortMibeNix_DataReceived(serialPortMibeNix, null);
+                            else Thread.Sleep(20);
+                        }
+                    }
+                    catch (Exception) { }
+                });
+                threadMonoSerialReader.IsBackground = true;
+                threadMonoSerialReader.Start();
+            }
+        }
+        private Thread threadMonoSerialReader;
+
+        /// <summary>
+        /// THREAD 1: pings each serial port in turn; the first one whose three reply CRCs pass is
+        /// the device. Without one, the search starts again a second later.
+        /// </summary>
+        public void ConnectDeviceCOMPort()
+        {
+            strPortNames = System.IO.Ports.SerialPort.GetPortNames();
+            intNrofPorts = strPortNames.Length;
+            bPingResult = false;
+            for (intPortNamesIndex = 0; intPortNamesIndex < intNrofPorts && !bPingResult; intPortNamesIndex++)
+            {
+                strPortName = strPortNames[intPortNamesIndex];
+                this.Invoke(new UpdateDeviceStatusFeedbackHandler(UpdateDeviceStatusFeedback),
+                    new object[] { "SEARCHING FOR MibeNix ON " + strPortName, (intPortNamesIndex + 1) * 100 / intNrofPorts, "Device Connect" });
+                try
+                {
+                    OpenSerialPort(strPortName);
+                    Array.Clear(byteReceiveBuffer, 0, byteReceiveBuffer.Length);
+                    serialPortMibeNix.Write(byteSendPingCmd, 0, byteSendPingCmd.Length);
+                    Thread.Sleep(1000);
+                    bPingResult = VerifyPingCRC().StartsWith("Passed") && VerifySetupInfoCRC().StartsWith("Passed") && VerifyUnitInfoCRC().StartsWith("Passed");
+                    if (!bPingResult) serialPortMibeNix.Close();
+                }
+                catch (Exception)
+                {
+                    if (serialPortMibeNix.IsOpen) serialPortMibeNix.Close();
+                }
+            }
+
+            if (bPingResult)
+            {
+                bDeviceNotConnected = false;
+                GetInitialSetupInformationFromPing();
+                intAmountOfLogsTakenResult = 0;
+                GetUnitInformationFromPing();
+                // Setup bytes that all read 255 were never stored, or were cleared.
+                bInitialSetupInfoResult = false;
+                for (int intCount = 139; intCount <= 219; intCount++)
+                {
+                    if (byteReceiveBuffer[intCount] != 255) bInitialSetupInfoResult = true;
+                }
+                ConnectDeviceCOMPortComplete(strPortName, byteReceiveBuffer, bDeviceNotConnected, strDisplayRegNr, strDisplayOdoReading,
+                    strDisplayDate, strDisplayVehicleMakeType, strDisplayVehicleValue, strSWVersionNr, strSerialNr, dblTotalMemoryUsageUsed,
+                    dblTotalMemoryCapacity, dblPacketSize, dblTotalkiloBytes, dblTotalMemoryPercentageUsed, dblTotalMemoryUsageLeft,
+                    dblTotalkiloBytesUsed, dblTotalkiloBytesLeft, intAmountOfLogsTakenResult, bInitialSetupInfoResult);
+            }
+            else
+            {
+                bDeviceNotConnected = true;
+                this.Invoke(new RestartThreadHandler(RestartSearchThread));
+            }
+        }
+
+        /// <summary>
+        /// THREAD 2: sends the initial setup command, retrying once without an ACK, then pings to
+        /// confirm that the device stored what was sent.
+        /// </summary>
+        public void SendInitialSetupInformation()
+        {
+            try
+            {
+                VerifyInitialSetupInfoCRC();
+                bInitialSetupInformationACK = false;
+                bInitialSetupInformationConfirmData = false;
+                for (int intTry = 0; intTry < 2 && !bInitialSetupInformationACK; intTry++)
+                {
+                    byteReceiveBuffer[1] = 0;
+                    serialPortMibeNix.Write(byteSendInitialSetupCmd, 0, byteSendInitialSetupCmd.Length);
+                    Thread.Sleep(500);
+                    bInitialSetupInformationACK = byteReceiveBuffer[1] == 4;
+                }
+                if (bInitialSetupInformationACK)
+                {
+                    Array.Clear(byteReceiveBuffer, 0, byteReceiveBuffer.Length);
+                    serialPortMibeNix.Write(byteSendPingCmd, 0, byteSendPingCmd.Length);
+                    Thread.Sleep(1000);
+                    bInitialSetupInformationConfirmData = VerifySetupInfoCRC().StartsWith("Passed");
+                    for (int intCount = 4; intCount <= 84; intCount++)
+                    {
+                        if (byteReceiveBuffer[intCount + 135] != byteSendInitialSetupCmd[intCount]) bInitialSetupInformationConfirmData = false;
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                bInitialSetupInformationACK = false;
+                bInitialSetupInformationConfirmData = false;
+            }
+            InitialSetupInformationComplete(bInitialSetupInformationACK, bInitialSetupInformationConfirmData);
+        }
+
+        /// <summary>
+        /// Reports the initial setup result; a stored setup is read back by a new search, which
+        /// fills the combo boxes and the logbook tab.
+        /// </summary>
+        public void ISInformationHandler(bool bInitialSetupInformationACKValue, bool bInitialSetupInformationConfirmDataValue)
+        {
+            this.UseWaitCursor = false;
+            if (bInitialSetupInformationACKValue && bInitialSetupInformationConfirmDataValue)
+            {
+                toolStripLabelDeviceStatusDescription.Text = "INITIAL SETUP INFORMATION SAVED";
+                toolStripProgressBarStatus.Value = 100;
+                ChooseThreads(1);
+            }
+            else
+            {
+                toolStripLabelDeviceStatusDescription.Text = "INITIAL SETUP INFORMATION NOT SAVED. PRESS SAVE TO TRY AGAIN.";
+                lblISIConfiguredMessage.Text = "";
+                btnInitialSetupSave.Enabled = true;
+            }
+        }
+
         public void RestartSearchThread()
         {
             // Thread.Abort raises ThreadAbortException in the search thread. The timer then starts

@@ -153,6 +153,10 @@ namespace ZenleNix
                 this.Invoke(new NetworkAvailabilityHandler(NAvailibilityHandler), intProgressValue, strNetworkUnavailable);
             }
         }
+        public void DoAvailabilityChanged(object sender, NetworkStatusChangedArgs e)
+        {
+            ReportAvailability();
+        }
         /*===================================================================================
        =============  CONFIGURE MIBENIX fclsFormMibeNixLogbook FORM FOR INTERNET CONNECTIVITY ========
        ==================================================================================*/

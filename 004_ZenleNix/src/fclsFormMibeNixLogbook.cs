@@ -157,9 +157,102 @@ namespace ZenleNix
       /// </summary>
       public bool bNetworkConnection;
       public bool bNetworkEventConnectionAvailable;
+      //---------------------------------------------------------------------------------
+      // One serial read: a 1031-byte logged data packet is the longest reply.
+      public byte[] byteReceiveBuffer = new byte[1031];
+      //---------------------------------------------------------------------------------
+      // 135-byte command frames laid out as shared/PROTOCOL.md gives them; the ping never
+      // changes, so its CRC over bytes 1 to 131 is fixed.
+      public byte[] byteSendPingCmd = CommandFrame(1, 0x5B, 0x73);
+      public byte[] byteInitialSetupInformationCmd = new byte[135];
+      public byte[] byteSendClearInitialSetupInformationCmd = CommandFrame(6, 0, 0);
+      public byte[] byteSendACKCmd = CommandFrame(8, 0, 0);
+      public byte[] byteSendLEDDayTimeBrightnessCmd = CommandFrame(10, 0, 0);
+      public byte[] byteSendLEDNightTimeBrightnessCmd = CommandFrame(11, 0, 0);
+      public byte[] byteSendDayTimeEEPROMCmd = CommandFrame(12, 0, 0);
+      public byte[] byteSendNightTimeEEPROMCmd = CommandFrame(13, 0, 0);
+      //---------------------------------------------------------------------------------
+      public byte[] byteCRCBufferPing = new byte[131];
+      public byte[] byteCRCBufferSetupInfo = new byte[131];
+      public byte[] byteCRCBufferUnitInfo = new byte[131];
+      public byte[] byteCRCBufferInitialSetupInfo = new byte[131];
+      public byte[] byteCRCBufferDaytimeLED = new byte[131];
+      public byte[] byteCRCBufferNighttimeLED = new byte[131];
+      public byte[] byteCRCBufferReqDataHeader = new byte[3];
+      public byte[] byteCRCBufferReqDataOne = new byte[128];
+      public byte[] byteCRCBufferReqDataTwo = new byte[128];
+      public byte[] byteCRCBufferReqDataThree = new byte[128];
+      public byte[] byteCRCBufferReqDataFour = new byte[128];
+      public byte[] byteCRCBufferReqDataFive = new byte[128];
+      public byte[] byteCRCBufferReqDataSix = new byte[128];
+      public byte[] byteCRCBufferReqDataSeven = new byte[128];
+      public byte[] byteCRCBufferReqDataEight = new byte[128];
+      //---------------------------------------------------------------------------------
+      // Firmware version (3) and serial number (10) from the ping's unit information.
+      public byte[] byteUnitInformation = new byte[13];
+      // One coordinate's 21 characters with spaces, periods, minute marks and semicolons taken out.
+      public byte[] POS_array = new byte[21];
+      //---------------------------------------------------------------------------------
+      public string[] strDevicePathDirectories = new string[11];
+      public string[] strTotaliniPaths;
+      public string[] strDeviceFirmwareVersions = new string[80];
+      public string[] strDeviceSARSParameters = new string[80];
+      public string striniFilePath;
+      //---------------------------------------------------------------------------------
+      // Two coordinates a record for a full 524288-byte device memory of 60-byte records.
+      public string[] strStartEndCoordinateBuffer = new string[2 * (524288 / 60 + 1)];
+      public string[] strarrayReverseGeoCoordinates = new string[2 * (524288 / 60 + 1)];
+      public string[] strarrayStartEndCoordinatesCorrectFormat = new string[2 * (524288 / 60 + 1)];
+      public string[] strarrayStartEndCoordinateReverseGeoFormat = new string[2 * (524288 / 60 + 1)];
+      public string[] strarrayStartEndCoordinateGoogleAddressFormat = new string[2 * (524288 / 60 + 1)];
+      //---------------------------------------------------------------------------------
+      public System.Collections.ArrayList arrColumnLefts = new System.Collections.ArrayList();
+      public System.Collections.ArrayList arrColumnWidths = new System.Collections.ArrayList();
+      public string strPrintHeader;
+      public string strDeviceErrorMessage;
       //===============================================================================
       // End user variable declaration section 
       //===============================================================================
+
+      //===============================================================================
+      // Construction
+      //===============================================================================
+      public fclsFormMibeNixLogbook()
+      {
+         InitializeComponent();
+         NetworkStatus.AvailabilityTest = IsNetworkConnectionAvailable;
+         GetAndDisplayRights();
+
+         // Each worker thread raises its completion event; the handlers run on the UI thread.
+         ConnectDeviceCOMPortComplete += (strPortNameResult, byteReceiveBufferResult, bDeviceNotConnectedResult, strDisplayRegNrResult,
+            strDisplayOdoReadingResult, strDisplayDateResult, strDisplayVehicleMakeTypeResult, strDisplayVehicleValueResult, strSWVersionNrResult,
+            strSerialNrResult, dblTotalMemoryUsageUsedResult, dblTotalMemoryCapacityResult, dblPacketSizeResult, dblTotalkiloBytesResult,
+            dblTotalMemoryPercentageUsedResult, dblTotalMemoryUsageLeftResult, dblTotalkiloBytesUsedResult, dblTotalkiloBytesLeftResult,
+            intAmountOfLogsTakenValue, bInitialSetupInfoValue) =>
+            Invoke(new CDCPortHandler(CDCOMPortHandler), strPortNameResult, byteReceiveBufferResult, bDeviceNotConnectedResult, strDisplayRegNrResult,
+               strDisplayOdoReadingResult, strDisplayDateResult, strDisplayVehicleMakeTypeResult, strDisplayVehicleValueResult, strSWVersionNrResult,
+               strSerialNrResult, dblTotalMemoryUsageUsedResult, dblTotalMemoryCapacityResult, dblPacketSizeResult, dblTotalkiloBytesResult,
+               dblTotalMemoryPercentageUsedResult, dblTotalMemoryUsageLeftResult, dblTotalkiloBytesUsedResult, dblTotalkiloBytesLeftResult,
+               intAmountOfLogsTakenValue, bInitialSetupInfoValue);
+         InitialSetupInformationComplete += (bACKResult, bConfirmDataResult) =>
+            Invoke(new ISIHandler(ISInformationHandler), bACKResult, bConfirmDataResult);
+      }
+
+      /// <summary>
+      /// A command frame as shared/PROTOCOL.md lays it out: code, 1, 0, 2, payload, CRC high and
+      /// low byte at 132 and 133, and 3 at 134.
+      /// </summary>
+      private static byte[] CommandFrame(byte byteCommand, byte byteCRCValue1, byte byteCRCValue2)
+      {
+         byte[] byteFrame = new byte[135];
+         byteFrame[0] = byteCommand;
+         byteFrame[1] = 1;
+         byteFrame[3] = 2;
+         byteFrame[132] = byteCRCValue1;
+         byteFrame[133] = byteCRCValue2;
+         byteFrame[134] = 3;
+         return byteFrame;
+      }
 
       //===============================================================================
       // Interprocess communication declaration section
@@ -226,7 +319,6 @@ namespace ZenleNix
       //===============================================================================
       // Delegate Declaration Section
       //===============================================================================
-      public delegate void ConnectDeviceCOMPortCompleteHandler();
       /// <summary>
       /// Each completion event goes with one of the worker threads below. A handler runs on
       /// whichever thread raises the event, so any handler that touches controls must marshal to
@@ -234,28 +326,20 @@ namespace ZenleNix
       /// </summary>
       public event ConnectDeviceCOMPortCompleteHandler ConnectDeviceCOMPortComplete;
       //---------------------------------------------------------------------------------
-      public delegate void FTP_PCApplicationUpdateCompleteHandler();
       public event FTP_PCApplicationUpdateCompleteHandler FTP_PCApplicationUpdateComplete;
       //---------------------------------------------------------------------------------
-      public delegate void InitialSetupInformationCompleteHandler();
       public event InitialSetupInformationCompleteHandler InitialSetupInformationComplete;
       //---------------------------------------------------------------------------------
-      public delegate void DownloadLoggedDataCompleteHandler();
       public event DownloadLoggedDataCompleteHandler DownloadLoggedDataComplete;
       //---------------------------------------------------------------------------------
-      public delegate void FormatDeviceCompleteHandler();
       public event FormatDeviceCompleteHandler FormatDeviceComplete;
       //---------------------------------------------------------------------------------
-      public delegate void PacketDownloadCompleteHandler();
       public event PacketDownloadCompleteHandler PacketDownloadComplete;
       //---------------------------------------------------------------------------------
-      public delegate void ReverseGeoAddressCompleteHandler();
       public event ReverseGeoAddressCompleteHandler ReverseGeoAddressComplete;
       //---------------------------------------------------------------------------------
-      public delegate void BootloadDeviceCompleteHandler();
       public event BootloadDeviceCompleteHandler BootloadDeviceComplete;
       //---------------------------------------------------------------------------------
-      public delegate void MonitorFTPDownloadCompleteHandler();
       public event MonitorFTPDownloadCompleteHandler MonitorFTPDownloadComplete;
       //===============================================================================
       // Delegate Declaration Section
