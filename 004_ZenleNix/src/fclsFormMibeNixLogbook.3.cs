@@ -3,6 +3,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Collections.Generic;
+using System.Linq;
 using System.Configuration.Install;
 
 namespace ZenleNix
@@ -609,6 +610,36 @@ namespace ZenleNix
                     InitialSetupInformationThread.IsBackground = true;
                     InitialSetupInformationThread.Start();
                     break;
+                case ThreadProcessParameters.DownloadLoggedData:
+                    DownloadLoggedDataThread = new Thread(DownloadLoggedData);
+                    DownloadLoggedDataThread.IsBackground = true;
+                    DownloadLoggedDataThread.Start();
+                    break;
+                case ThreadProcessParameters.DownloadPCTimeAndUpdateButtonClick:
+                    ReverseGeoAddressThread = new Thread(ReverseGeoAddress);
+                    ReverseGeoAddressThread.IsBackground = true;
+                    ReverseGeoAddressThread.Start();
+                    break;
+                case ThreadProcessParameters.FormatDevice:
+                    FormatDeviceThread = new Thread(FormatDevice);
+                    FormatDeviceThread.IsBackground = true;
+                    FormatDeviceThread.Start();
+                    break;
+                case ThreadProcessParameters.BootloadDevice:
+                    BootloadDeviceThread = new Thread(BootloadDevice);
+                    BootloadDeviceThread.IsBackground = true;
+                    BootloadDeviceThread.Start();
+                    break;
+                case ThreadProcessParameters.MonitorFTPDownload:
+                    MonitorFTPDownloadThread = new Thread(MonitorFTPDownload);
+                    MonitorFTPDownloadThread.IsBackground = true;
+                    MonitorFTPDownloadThread.Start();
+                    break;
+                case ThreadProcessParameters.FTP_PCApplicationUpdate:
+                    FTP_PCApplicationUpdateThread = new Thread(FTP_PCApplicationUpdate);
+                    FTP_PCApplicationUpdateThread.IsBackground = true;
+                    FTP_PCApplicationUpdateThread.Start();
+                    break;
                 default:
                     break;
             }
@@ -660,9 +691,7 @@ namespace ZenleNix
                 try
                 {
                     OpenSerialPort(strPortName);
-                    Array.Clear(byteReceiveBuffer, 0, byteReceiveBuffer.Length);
-                    serialPortMibeNix.Write(byteSendPingCmd, 0, byteSendPingCmd.Length);
-                    Thread.Sleep(1000);
+                    SendToDevice(byteSendPingCmd);
                     bPingResult = VerifyPingCRC().StartsWith("Passed") && VerifySetupInfoCRC().StartsWith("Passed") && VerifyUnitInfoCRC().StartsWith("Passed");
                     if (!bPingResult) serialPortMibeNix.Close();
                 }
@@ -709,16 +738,11 @@ namespace ZenleNix
                 bInitialSetupInformationConfirmData = false;
                 for (int intTry = 0; intTry < 2 && !bInitialSetupInformationACK; intTry++)
                 {
-                    byteReceiveBuffer[1] = 0;
-                    serialPortMibeNix.Write(byteSendInitialSetupCmd, 0, byteSendInitialSetupCmd.Length);
-                    Thread.Sleep(500);
-                    bInitialSetupInformationACK = byteReceiveBuffer[1] == 4;
+                    bInitialSetupInformationACK = SendToDevice(byteSendInitialSetupCmd) && byteReceiveBuffer[1] == 4;
                 }
                 if (bInitialSetupInformationACK)
                 {
-                    Array.Clear(byteReceiveBuffer, 0, byteReceiveBuffer.Length);
-                    serialPortMibeNix.Write(byteSendPingCmd, 0, byteSendPingCmd.Length);
-                    Thread.Sleep(1000);
+                    SendToDevice(byteSendPingCmd);
                     bInitialSetupInformationConfirmData = VerifySetupInfoCRC().StartsWith("Passed");
                     for (int intCount = 4; intCount <= 84; intCount++)
                     {
@@ -732,6 +756,299 @@ namespace ZenleNix
                 bInitialSetupInformationConfirmData = false;
             }
             InitialSetupInformationComplete(bInitialSetupInformationACK, bInitialSetupInformationConfirmData);
+        }
+
+        /// <summary>
+        /// Sends a command and waits up to five seconds for the reader to fill byteReceiveBuffer
+        /// with a whole reply: a frame ends with 3 at byte 134, a logged data packet at 1030.
+        /// </summary>
+        public bool SendToDevice(byte[] byteCommand)
+        {
+            Array.Clear(byteReceiveBuffer, 0, byteReceiveBuffer.Length);
+            serialPortMibeNix.Write(byteCommand, 0, byteCommand.Length);
+            for (int intWait = 0; intWait < 50; intWait++)
+            {
+                Thread.Sleep(100);
+                if (byteReceiveBuffer[134] == 3 || byteReceiveBuffer[1030] == 3) return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// THREAD 3: requests the logged data and ACKs packet after packet until the
+        /// ceiling(60 * logs / 1024) packets that hold every record are in.
+        /// </summary>
+        public void DownloadLoggedData()
+        {
+            int intPackets = (60 * intAmountOfLogsTakenResult + 1023) / 1024;
+            string[] strCommandErrorCodeBuffer = new string[intPackets + 1];
+            byte[] byteSendReqDataCmd = CommandFrame(7);
+            decPacketDownloadAmount = intPackets;
+            strReceiveBufferConcatenatedString = "";
+            try
+            {
+                bNACK = !SendToDevice(byteSendReqDataCmd) || byteReceiveBuffer[1030] != 3;
+                for (intCountPackets = 0; !bNACK && intCountPackets < intPackets; )
+                {
+                    strCommandErrorCodeBuffer[intCountPackets] = VerifyReqDataCRC();
+                    strReceiveBufferConcatenatedString += System.Text.Encoding.ASCII.GetString(byteReceiveBuffer, 4, 1024);
+                    intCountPackets++;
+                    PacketDownloadComplete(intCountPackets, decPacketDownloadAmount);
+                    if (intCountPackets < intPackets)
+                    {
+                        ushort crcACK = CalculateCRC(131, 0);
+                        byteSendACKCmd[132] = (byte)(crcACK >> 8);
+                        byteSendACKCmd[133] = (byte)crcACK;
+                        bNACK = !SendToDevice(byteSendACKCmd) || byteReceiveBuffer[1030] != 3;
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                bNACK = true;
+            }
+            if (bNACK)
+            {
+                // A NACK to the request itself means the memory holds no logged data.
+                DownloadLoggedDataComplete(false, byteReceiveBuffer, intCountPackets == 0 ? null : strReceiveBufferConcatenatedString, null);
+            }
+            else
+            {
+                DownloadLoggedDataComplete(true, byteReceiveBuffer, strReceiveBufferConcatenatedString, strCommandErrorCodeBuffer);
+            }
+        }
+
+        /// <summary>
+        /// THREAD 5: formats the logbook memory; the result is handed on once bwDeviceStatus has
+        /// shown its progress.
+        /// </summary>
+        public void FormatDevice()
+        {
+            try
+            {
+                bFormatResult = SendToDevice(CommandFrame(9)) && byteReceiveBuffer[1] == 4;
+            }
+            catch (Exception)
+            {
+                bFormatResult = false;
+            }
+            while (bwDeviceStatus.IsBusy) Thread.Sleep(100);
+            FormatDeviceComplete(bFormatResult);
+        }
+
+        /// <summary>
+        /// THREAD 4: looks up the start and end address of every logbook row with the reverse
+        /// geocoding service; a coordinate within 200 m of one already looked up takes its address.
+        /// </summary>
+        public void ReverseGeoAddress()
+        {
+            Dictionary<string, string> dictionaryAddresses = new Dictionary<string, string>();
+            int intRows = (int)Invoke(new Func<int>(() => LogbookDataGridView.Rows.Count)) - 1;
+            for (int intRow = 0; intRow < intRows; intRow++)
+            {
+                string[] strarrayAddresses = new string[2];
+                for (int intEnd = 0; intEnd < 2; intEnd++)
+                {
+                    string strCoordinate = strTotalRawCoordinates[2 * intRow + intEnd];
+                    string[] strNearby = AssignNameAddressToCoordinatesAutomatically(new string[] { strCoordinate }, new System.Collections.ArrayList(dictionaryAddresses.Keys));
+                    if (strNearby[0] != "0")
+                    {
+                        strarrayAddresses[intEnd] = dictionaryAddresses[strNearby[1]];
+                        continue;
+                    }
+                    strarrayAddresses[intEnd] = LookupAddress(strTotalReverseGeoCoordinates[2 * intRow + intEnd]);
+                    if (strarrayAddresses[intEnd] != null)
+                    {
+                        dictionaryAddresses[new string(strCoordinate.Where(char.IsLetterOrDigit).ToArray())] = strarrayAddresses[intEnd];
+                    }
+                    else
+                    {
+                        strarrayAddresses[intEnd] = strCoordinate;
+                    }
+                }
+                this.Invoke(new UpdateDeviceStatusFeedbackHandler(UpdateDeviceStatusFeedback),
+                    new object[] { "ReverseGeoAddressResult&ADDRESSES FOUND FOR TRIP " + (intRow + 1), intRow + 1, intRows.ToString() });
+                ReverseGeoAddressComplete(strarrayAddresses[0] + " to " + strarrayAddresses[1], intRow);
+            }
+            ReverseGeoAddressComplete("Address Search Complete", intRows + 1);
+        }
+
+        /// <summary>
+        /// Asks the reverse geocoding service of DeviceConfiguration.ini for the address of a
+        /// "latitude;longitude" coordinate, up to three times; null when every try fails.
+        /// </summary>
+        public string LookupAddress(string strReverseGeoCoordinate)
+        {
+            string strRequest = strDeviceConfigurationSettings[0] + "?latlng=" + strReverseGeoCoordinate.Replace(';', ',') + "&sensor=false";
+            for (int intTry = 0; intTry < 3; intTry++)
+            {
+                try
+                {
+                    using (System.Net.WebClient webClient = new System.Net.WebClient())
+                    {
+                        System.Xml.Linq.XElement xmlResponse = System.Xml.Linq.XElement.Parse(webClient.DownloadString(strRequest));
+                        if ((string)xmlResponse.Element("status") == "OK")
+                        {
+                            return (string)xmlResponse.Element("result").Element("formatted_address");
+                        }
+                    }
+                }
+                catch (Exception) { }
+                this.Invoke(new UpdateDeviceStatusFeedbackHandler(UpdateDeviceStatusFeedback),
+                    new object[] { "ADDRESS LOOKUP FAILED: " + strReverseGeoCoordinate, intTry, "Address lookup failed" });
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// THREAD 6: loads the highest released firmware into a device that has an older version:
+        /// the Intel HEX file of that release is laid into the 0xFF image that byteReceiveBuffer
+        /// holds, and the image goes out in 1024-byte packets between the start and end commands.
+        /// </summary>
+        public void BootloadDevice()
+        {
+            byte[] byteFirmwareImage = byteReceiveBuffer;
+            byteReceiveBuffer = new byte[1031];
+            strBootloadVersionDevice = strSWVersionNr;
+            strLatestBootloadVersion = strDeviceFirmwareVersions[0];
+            strBootloadHexFilePath = strDevicePathDirectories[6] + "\\MibeNixFirmware" + strLatestBootloadVersion + ".hex";
+            string strFeedback;
+            int intImageLength = 0;
+            try
+            {
+                if (string.CompareOrdinal(strBootloadVersionDevice, strLatestBootloadVersion) >= 0)
+                {
+                    strFeedback = "DEVICE FIRMWARE VERSION " + strBootloadVersionDevice + " IS UP TO DATE";
+                }
+                else if (!System.IO.File.Exists(strBootloadHexFilePath))
+                {
+                    strFeedback = "FIRMWARE FILE NOT FOUND: " + strBootloadHexFilePath;
+                }
+                else
+                {
+                    // Intel HEX: data records (type 0) at their address within the extended linear
+                    // (type 4) or segment (type 2) base, up to the end of file record (type 1).
+                    int intBaseAddress = 0;
+                    foreach (string strRecord in System.IO.File.ReadAllLines(strBootloadHexFilePath))
+                    {
+                        if (!strRecord.StartsWith(":")) continue;
+                        byte[] byteRecord = new byte[(strRecord.Length - 1) / 2];
+                        for (int intIndex = 0; intIndex < byteRecord.Length; intIndex++)
+                        {
+                            byteRecord[intIndex] = Convert.ToByte(strRecord.Substring(1 + 2 * intIndex, 2), 16);
+                        }
+                        int intAddress = intBaseAddress + (byteRecord[1] << 8) + byteRecord[2];
+                        if (byteRecord[3] == 0)
+                        {
+                            Array.Copy(byteRecord, 4, byteFirmwareImage, intAddress, byteRecord[0]);
+                            intImageLength = Math.Max(intImageLength, intAddress + byteRecord[0]);
+                        }
+                        if (byteRecord[3] == 1) break;
+                        if (byteRecord[3] == 2) intBaseAddress = ((byteRecord[4] << 8) + byteRecord[5]) << 4;
+                        if (byteRecord[3] == 4) intBaseAddress = ((byteRecord[4] << 8) + byteRecord[5]) << 16;
+                    }
+
+                    byte[] byteStartCmd = CommandFrame(14);
+                    System.Text.Encoding.ASCII.GetBytes(strLatestBootloadVersion, 0, 3, byteStartCmd, 4);
+                    SetFrameCRC(byteStartCmd, 131);
+                    bool bLoaded = SendToDevice(byteStartCmd) && byteReceiveBuffer[1] == 4;
+                    int intPackets = (intImageLength + 1023) / 1024;
+                    for (int intPacket = 1; bLoaded && intPacket <= intPackets; intPacket++)
+                    {
+                        byte[] bytePacket = new byte[1031];
+                        bytePacket[0] = 15;
+                        bytePacket[2] = (byte)(intPacket >> 8);
+                        bytePacket[3] = (byte)intPacket;
+                        Array.Copy(byteFirmwareImage, (intPacket - 1) * 1024, bytePacket, 4, 1024);
+                        SetFrameCRC(bytePacket, 1027);
+                        bytePacket[1030] = 3;
+                        bLoaded = SendToDevice(bytePacket) && byteReceiveBuffer[1] == 4;
+                        this.Invoke(new UpdateDeviceStatusFeedbackHandler(UpdateDeviceStatusFeedback),
+                            new object[] { "LOADING FIRMWARE " + strLatestBootloadVersion + ": PACKET " + intPacket + " OF " + intPackets, intPacket * 100 / intPackets, "Device Connect" });
+                    }
+                    bLoaded = bLoaded && SendToDevice(CommandFrame(16)) && byteReceiveBuffer[1] == 4;
+                    strFeedback = bLoaded ? "DEVICE FIRMWARE UPDATED TO VERSION " + strLatestBootloadVersion : "DEVICE FIRMWARE UPDATE FAILED";
+                }
+            }
+            catch (Exception ex)
+            {
+                strFeedback = "DEVICE FIRMWARE UPDATE FAILED: " + ex.Message;
+            }
+            this.Invoke(new UpdateDeviceStatusFeedbackHandler(UpdateDeviceStatusFeedback), new object[] { strFeedback, 100, "Device Connect" });
+            BootloadDeviceComplete();
+        }
+
+        /// <summary>
+        /// THREAD 8: compares this program's version with the one named by the version file on
+        /// the update FTP server (its version, then its package) and downloads a newer package to
+        /// Documents\MibeNix\TempMSIDownload, then starts ConsoleAppMSIUpdates to install it.
+        /// </summary>
+        public void FTP_PCApplicationUpdate()
+        {
+            string strFeedback;
+            try
+            {
+                string strServer = strDeviceConfigurationSettings[1];
+                strCurrentPCAppVersionResult = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
+                this.Invoke(new UpdateDeviceStatusFeedbackHandler(UpdateDeviceStatusFeedback), new object[] { "FTPFeedback", 25, "" });
+                using (System.Net.WebClient webClient = new System.Net.WebClient())
+                {
+                    string[] strVersionFile = webClient.DownloadString(strServer + "MibeNixVersion.txt").Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+                    strLatestFTP_PCAppVersionResult = strVersionFile[0].Trim();
+                    strLatestFTP_msiFilename = strVersionFile[1].Trim();
+                }
+                if (new Version(strLatestFTP_PCAppVersionResult) <= new Version(strCurrentPCAppVersionResult))
+                {
+                    strFeedback = "APPLICATION VERSION " + strCurrentPCAppVersionResult + " IS UP TO DATE";
+                }
+                else
+                {
+                    System.Net.FtpWebRequest ftpSizeRequest = (System.Net.FtpWebRequest)System.Net.WebRequest.Create(strServer + strLatestFTP_msiFilename);
+                    ftpSizeRequest.Method = System.Net.WebRequestMethods.Ftp.GetFileSize;
+                    using (System.Net.WebResponse ftpSizeResponse = ftpSizeRequest.GetResponse())
+                    {
+                        lFTPAppUpdateFileSize = ftpSizeResponse.ContentLength;
+                    }
+                    strGetTempMSI_FileDirectory = strDevicePathDirectories[10] + "\\MibeNix\\TempMSIDownload\\MibeNixSetup.msi";
+                    System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(strGetTempMSI_FileDirectory.Replace('\\', '/')));
+                    this.Invoke(new UpdateDeviceStatusFeedbackHandler(UpdateDeviceStatusFeedback), new object[] { "FTPFeedback", 50, "" });
+
+                    System.Net.FtpWebRequest ftpRequest = (System.Net.FtpWebRequest)System.Net.WebRequest.Create(strServer + strLatestFTP_msiFilename);
+                    ftpRequest.Method = System.Net.WebRequestMethods.Ftp.DownloadFile;
+                    using (System.Net.WebResponse ftpResponse = ftpRequest.GetResponse())
+                    using (System.IO.Stream ftpStream = ftpResponse.GetResponseStream())
+                    using (System.IO.FileStream fileStream = new System.IO.FileStream(strGetTempMSI_FileDirectory, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.Read))
+                    {
+                        ChooseThreads(7);
+                        ftpStream.CopyTo(fileStream);
+                    }
+                    MonitorFTPDownloadThread.Join();
+                    this.Invoke(new UpdateDeviceStatusFeedbackHandler(UpdateDeviceStatusFeedback), new object[] { "FTPFeedback", 75, "" });
+                    this.Invoke(new UpdateDeviceStatusFeedbackHandler(UpdateDeviceStatusFeedback), new object[] { "FTPFeedback", 100, "" });
+                    System.Diagnostics.Process.Start(strDevicePathDirectories[0].Replace("DeviceConfiguration.ini", "ConsoleAppMSIUpdates.exe"));
+                    FTP_PCApplicationUpdateComplete();
+                    return;
+                }
+            }
+            catch (Exception ex)
+            {
+                strFeedback = "APPLICATION UPDATE SERVER UNAVAILABLE: " + ex.Message;
+            }
+            this.Invoke(new UpdateDeviceStatusFeedbackHandler(UpdateDeviceStatusFeedback), new object[] { strFeedback, 100, "Device Connect" });
+        }
+
+        /// <summary>
+        /// THREAD 7: reports the bytes of the update package downloaded so far, until all are in.
+        /// </summary>
+        public void MonitorFTPDownload()
+        {
+            do
+            {
+                Thread.Sleep(100);
+                lFTPAppUpdateFileMonitorSize = new System.IO.FileInfo(strGetTempMSI_FileDirectory.Replace('\\', '/')).Length;
+                MonitorFTPDownloadComplete(lFTPAppUpdateFileMonitorSize);
+            }
+            while (lFTPAppUpdateFileMonitorSize < lFTPAppUpdateFileSize);
         }
 
         /// <summary>

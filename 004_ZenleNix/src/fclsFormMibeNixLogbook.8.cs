@@ -313,6 +313,8 @@ namespace ZenleNix
                 strDeviceSARSParameters[intLoop21] = strTotaliniPaths[intLoop21];
             }
 
+            strDeviceConfigurationSettings = new iniFileConfiguration("DeviceConfiguration.ini").GetDeviceiniFileProperties(strDevicePathDirectories[0]);
+
             //################################################
             //	2. Check the internet availability
             //	   connection

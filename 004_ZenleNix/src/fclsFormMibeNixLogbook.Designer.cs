@@ -641,7 +641,7 @@ namespace ZenleNix
          this.ColumnDate.Name = "ColumnDate";
          this.ColumnDate.ReadOnly = true;
          this.ColumnDate.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
-         this.ColumnDate.Width = 95;
+         this.ColumnDate.Width = 115;
          // 
          // ColumnOpeningKms
          // 
@@ -697,7 +697,7 @@ namespace ZenleNix
          this.ColumnActualFuelOilCosts.Name = "ColumnActualFuelOilCosts";
          this.ColumnActualFuelOilCosts.ReadOnly = true;
          this.ColumnActualFuelOilCosts.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
-         this.ColumnActualFuelOilCosts.Width = 120;
+         this.ColumnActualFuelOilCosts.Width = 140;
          // 
          // ColumnActualRepairsMaintenanceCosts
          // 
@@ -705,7 +705,7 @@ namespace ZenleNix
          this.ColumnActualRepairsMaintenanceCosts.Name = "ColumnActualRepairsMaintenanceCosts";
          this.ColumnActualRepairsMaintenanceCosts.ReadOnly = true;
          this.ColumnActualRepairsMaintenanceCosts.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
-         this.ColumnActualRepairsMaintenanceCosts.Width = 140;
+         this.ColumnActualRepairsMaintenanceCosts.Width = 160;
          // 
          // LogbookDefaultDataGridView
          // 
@@ -843,7 +843,7 @@ namespace ZenleNix
          this.gbCurrentLogbookSelection.Controls.Add(this.btnRestoreDefaults);
          this.gbCurrentLogbookSelection.Location = new System.Drawing.Point(6, 403);
          this.gbCurrentLogbookSelection.Name = "gbCurrentLogbookSelection";
-         this.gbCurrentLogbookSelection.Size = new System.Drawing.Size(250, 224);
+         this.gbCurrentLogbookSelection.Size = new System.Drawing.Size(222, 224);
          this.gbCurrentLogbookSelection.TabIndex = 1;
          this.gbCurrentLogbookSelection.TabStop = false;
          this.gbCurrentLogbookSelection.Text = "Current Logbook Selection";
@@ -854,7 +854,7 @@ namespace ZenleNix
          this.lblLogbookDisplayType.ForeColor = System.Drawing.Color.Navy;
          this.lblLogbookDisplayType.Location = new System.Drawing.Point(9, 22);
          this.lblLogbookDisplayType.Name = "lblLogbookDisplayType";
-         this.lblLogbookDisplayType.Size = new System.Drawing.Size(232, 18);
+         this.lblLogbookDisplayType.Size = new System.Drawing.Size(204, 18);
          this.lblLogbookDisplayType.TabIndex = 0;
          this.lblLogbookDisplayType.Text = "Contains no data";
          // 
@@ -890,9 +890,9 @@ namespace ZenleNix
          this.cbFO.Enabled = false;
          this.cbFO.Location = new System.Drawing.Point(12, 102);
          this.cbFO.Name = "cbFO";
-         this.cbFO.Size = new System.Drawing.Size(157, 17);
+         this.cbFO.Size = new System.Drawing.Size(124, 17);
          this.cbFO.TabIndex = 3;
-         this.cbFO.Text = "Clear Actual Fuel/Oil Costs";
+         this.cbFO.Text = "Clear Fuel/Oil Costs";
          this.cbFO.UseVisualStyleBackColor = true;
          this.cbFO.CheckedChanged += new System.EventHandler(this.cbFO_CheckedChanged);
          // 
@@ -902,9 +902,9 @@ namespace ZenleNix
          this.cbRM.Enabled = false;
          this.cbRM.Location = new System.Drawing.Point(12, 125);
          this.cbRM.Name = "cbRM";
-         this.cbRM.Size = new System.Drawing.Size(222, 17);
+         this.cbRM.Size = new System.Drawing.Size(189, 17);
          this.cbRM.TabIndex = 4;
-         this.cbRM.Text = "Clear Actual Repairs/Maintenance Costs";
+         this.cbRM.Text = "Clear Repairs/Maintenance Costs";
          this.cbRM.UseVisualStyleBackColor = true;
          this.cbRM.CheckedChanged += new System.EventHandler(this.cbRM_CheckedChanged);
          // 
@@ -913,7 +913,7 @@ namespace ZenleNix
          this.btnRestoreDefaults.Enabled = false;
          this.btnRestoreDefaults.Location = new System.Drawing.Point(12, 180);
          this.btnRestoreDefaults.Name = "btnRestoreDefaults";
-         this.btnRestoreDefaults.Size = new System.Drawing.Size(226, 30);
+         this.btnRestoreDefaults.Size = new System.Drawing.Size(198, 30);
          this.btnRestoreDefaults.TabIndex = 5;
          this.btnRestoreDefaults.Text = "Restore Default Data";
          this.btnRestoreDefaults.UseVisualStyleBackColor = true;
@@ -924,9 +924,9 @@ namespace ZenleNix
          this.gbControlOptions.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
          this.gbControlOptions.Controls.Add(this.btnAuotmatedUpdate);
          this.gbControlOptions.Controls.Add(this.checkedListBoxSettings);
-         this.gbControlOptions.Location = new System.Drawing.Point(262, 403);
+         this.gbControlOptions.Location = new System.Drawing.Point(234, 403);
          this.gbControlOptions.Name = "gbControlOptions";
-         this.gbControlOptions.Size = new System.Drawing.Size(250, 224);
+         this.gbControlOptions.Size = new System.Drawing.Size(222, 224);
          this.gbControlOptions.TabIndex = 2;
          this.gbControlOptions.TabStop = false;
          this.gbControlOptions.Text = "Automated Logbook Options";
@@ -935,7 +935,7 @@ namespace ZenleNix
          // 
          this.btnAuotmatedUpdate.Location = new System.Drawing.Point(12, 22);
          this.btnAuotmatedUpdate.Name = "btnAuotmatedUpdate";
-         this.btnAuotmatedUpdate.Size = new System.Drawing.Size(226, 30);
+         this.btnAuotmatedUpdate.Size = new System.Drawing.Size(198, 30);
          this.btnAuotmatedUpdate.TabIndex = 0;
          this.btnAuotmatedUpdate.Text = "Update Logbook";
          this.btnAuotmatedUpdate.UseVisualStyleBackColor = true;
@@ -953,18 +953,18 @@ namespace ZenleNix
             "Clear Repairs/Maintenance Costs"});
          this.checkedListBoxSettings.Location = new System.Drawing.Point(12, 64);
          this.checkedListBoxSettings.Name = "checkedListBoxSettings";
-         this.checkedListBoxSettings.Size = new System.Drawing.Size(226, 80);
+         this.checkedListBoxSettings.Size = new System.Drawing.Size(198, 80);
          this.checkedListBoxSettings.TabIndex = 1;
          this.checkedListBoxSettings.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.checkedListBoxSettings_ItemCheck);
          // 
          // gbLogoSlogan
          // 
-         this.gbLogoSlogan.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
+         this.gbLogoSlogan.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
          this.gbLogoSlogan.Controls.Add(this.pictureBox1);
          this.gbLogoSlogan.Controls.Add(this.lblSlogan);
-         this.gbLogoSlogan.Location = new System.Drawing.Point(535, 403);
+         this.gbLogoSlogan.Location = new System.Drawing.Point(550, 403);
          this.gbLogoSlogan.Name = "gbLogoSlogan";
-         this.gbLogoSlogan.Size = new System.Drawing.Size(180, 224);
+         this.gbLogoSlogan.Size = new System.Drawing.Size(150, 224);
          this.gbLogoSlogan.TabIndex = 3;
          this.gbLogoSlogan.TabStop = false;
          // 
@@ -972,7 +972,7 @@ namespace ZenleNix
          // 
          this.pictureBox1.Location = new System.Drawing.Point(10, 16);
          this.pictureBox1.Name = "pictureBox1";
-         this.pictureBox1.Size = new System.Drawing.Size(160, 150);
+         this.pictureBox1.Size = new System.Drawing.Size(130, 150);
          this.pictureBox1.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
          this.pictureBox1.TabIndex = 0;
          this.pictureBox1.TabStop = false;
@@ -982,7 +982,7 @@ namespace ZenleNix
          this.lblSlogan.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, ((System.Drawing.FontStyle)((System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic))), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
          this.lblSlogan.Location = new System.Drawing.Point(6, 170);
          this.lblSlogan.Name = "lblSlogan";
-         this.lblSlogan.Size = new System.Drawing.Size(168, 46);
+         this.lblSlogan.Size = new System.Drawing.Size(138, 46);
          this.lblSlogan.TabIndex = 1;
          this.lblSlogan.Text = "MibeNix\r\nYour GPS Travel Logbook";
          this.lblSlogan.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
@@ -995,9 +995,9 @@ namespace ZenleNix
          this.gbManualUpdate.Controls.Add(this.lblLocationName);
          this.gbManualUpdate.Controls.Add(this.tbLocationNameAddress);
          this.gbManualUpdate.Controls.Add(this.btnAssignAddress);
-         this.gbManualUpdate.Location = new System.Drawing.Point(740, 403);
+         this.gbManualUpdate.Location = new System.Drawing.Point(813, 403);
          this.gbManualUpdate.Name = "gbManualUpdate";
-         this.gbManualUpdate.Size = new System.Drawing.Size(290, 224);
+         this.gbManualUpdate.Size = new System.Drawing.Size(230, 224);
          this.gbManualUpdate.TabIndex = 4;
          this.gbManualUpdate.TabStop = false;
          this.gbManualUpdate.Text = "Manual Logbook Update";
@@ -1017,7 +1017,7 @@ namespace ZenleNix
          this.comboBoxSelectCoordinate.FormattingEnabled = true;
          this.comboBoxSelectCoordinate.Location = new System.Drawing.Point(12, 42);
          this.comboBoxSelectCoordinate.Name = "comboBoxSelectCoordinate";
-         this.comboBoxSelectCoordinate.Size = new System.Drawing.Size(266, 21);
+         this.comboBoxSelectCoordinate.Size = new System.Drawing.Size(206, 21);
          this.comboBoxSelectCoordinate.TabIndex = 1;
          // 
          // lblLocationName
@@ -1033,14 +1033,14 @@ namespace ZenleNix
          // 
          this.tbLocationNameAddress.Location = new System.Drawing.Point(12, 94);
          this.tbLocationNameAddress.Name = "tbLocationNameAddress";
-         this.tbLocationNameAddress.Size = new System.Drawing.Size(266, 20);
+         this.tbLocationNameAddress.Size = new System.Drawing.Size(206, 20);
          this.tbLocationNameAddress.TabIndex = 3;
          // 
          // btnAssignAddress
          // 
          this.btnAssignAddress.Location = new System.Drawing.Point(12, 128);
          this.btnAssignAddress.Name = "btnAssignAddress";
-         this.btnAssignAddress.Size = new System.Drawing.Size(266, 30);
+         this.btnAssignAddress.Size = new System.Drawing.Size(206, 30);
          this.btnAssignAddress.TabIndex = 4;
          this.btnAssignAddress.Text = "Assign Name / Address";
          this.btnAssignAddress.UseVisualStyleBackColor = true;
@@ -1052,9 +1052,9 @@ namespace ZenleNix
          this.gbDeviceMemory.Controls.Add(this.lblMemoryUsage);
          this.gbDeviceMemory.Controls.Add(this.lblMemoryPercentage);
          this.gbDeviceMemory.Controls.Add(this.progressBarMemoryUsage);
-         this.gbDeviceMemory.Location = new System.Drawing.Point(1036, 403);
+         this.gbDeviceMemory.Location = new System.Drawing.Point(1049, 403);
          this.gbDeviceMemory.Name = "gbDeviceMemory";
-         this.gbDeviceMemory.Size = new System.Drawing.Size(208, 150);
+         this.gbDeviceMemory.Size = new System.Drawing.Size(195, 150);
          this.gbDeviceMemory.TabIndex = 5;
          this.gbDeviceMemory.TabStop = false;
          this.gbDeviceMemory.Text = "Device Memory";
@@ -1071,7 +1071,7 @@ namespace ZenleNix
          // lblMemoryPercentage
          // 
          this.lblMemoryPercentage.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-         this.lblMemoryPercentage.Location = new System.Drawing.Point(116, 28);
+         this.lblMemoryPercentage.Location = new System.Drawing.Point(103, 28);
          this.lblMemoryPercentage.Name = "lblMemoryPercentage";
          this.lblMemoryPercentage.Size = new System.Drawing.Size(80, 13);
          this.lblMemoryPercentage.TabIndex = 1;
@@ -1082,16 +1082,16 @@ namespace ZenleNix
          // 
          this.progressBarMemoryUsage.Location = new System.Drawing.Point(12, 52);
          this.progressBarMemoryUsage.Name = "progressBarMemoryUsage";
-         this.progressBarMemoryUsage.Size = new System.Drawing.Size(184, 23);
+         this.progressBarMemoryUsage.Size = new System.Drawing.Size(171, 23);
          this.progressBarMemoryUsage.TabIndex = 2;
          // 
          // btnDownloadData
          // 
          this.btnDownloadData.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
          this.btnDownloadData.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-         this.btnDownloadData.Location = new System.Drawing.Point(1036, 563);
+         this.btnDownloadData.Location = new System.Drawing.Point(1049, 563);
          this.btnDownloadData.Name = "btnDownloadData";
-         this.btnDownloadData.Size = new System.Drawing.Size(208, 58);
+         this.btnDownloadData.Size = new System.Drawing.Size(195, 58);
          this.btnDownloadData.TabIndex = 6;
          this.btnDownloadData.Text = "Download MibeNix Data";
          this.btnDownloadData.UseVisualStyleBackColor = true;

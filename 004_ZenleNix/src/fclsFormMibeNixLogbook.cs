@@ -161,16 +161,15 @@ namespace ZenleNix
       // One serial read: a 1031-byte logged data packet is the longest reply.
       public byte[] byteReceiveBuffer = new byte[1031];
       //---------------------------------------------------------------------------------
-      // 135-byte command frames laid out as shared/PROTOCOL.md gives them; the ping never
-      // changes, so its CRC over bytes 1 to 131 is fixed.
-      public byte[] byteSendPingCmd = CommandFrame(1, 0x5B, 0x73);
+      // 135-byte command frames laid out as shared/PROTOCOL.md gives them.
+      public byte[] byteSendPingCmd = CommandFrame(1);
       public byte[] byteInitialSetupInformationCmd = new byte[135];
-      public byte[] byteSendClearInitialSetupInformationCmd = CommandFrame(6, 0, 0);
-      public byte[] byteSendACKCmd = CommandFrame(8, 0, 0);
-      public byte[] byteSendLEDDayTimeBrightnessCmd = CommandFrame(10, 0, 0);
-      public byte[] byteSendLEDNightTimeBrightnessCmd = CommandFrame(11, 0, 0);
-      public byte[] byteSendDayTimeEEPROMCmd = CommandFrame(12, 0, 0);
-      public byte[] byteSendNightTimeEEPROMCmd = CommandFrame(13, 0, 0);
+      public byte[] byteSendClearInitialSetupInformationCmd = CommandFrame(6);
+      public byte[] byteSendACKCmd = CommandFrame(8);
+      public byte[] byteSendLEDDayTimeBrightnessCmd = CommandFrame(10);
+      public byte[] byteSendLEDNightTimeBrightnessCmd = CommandFrame(11);
+      public byte[] byteSendDayTimeEEPROMCmd = CommandFrame(12);
+      public byte[] byteSendNightTimeEEPROMCmd = CommandFrame(13);
       //---------------------------------------------------------------------------------
       public byte[] byteCRCBufferPing = new byte[131];
       public byte[] byteCRCBufferSetupInfo = new byte[131];
@@ -208,6 +207,8 @@ namespace ZenleNix
       //---------------------------------------------------------------------------------
       public System.Collections.ArrayList arrColumnLefts = new System.Collections.ArrayList();
       public System.Collections.ArrayList arrColumnWidths = new System.Collections.ArrayList();
+      // DeviceConfiguration.ini: [0] the reverse geocoding service, [1] the update FTP server.
+      public string[] strDeviceConfigurationSettings;
       public string strPrintHeader;
       public string strDeviceErrorMessage;
       //===============================================================================
@@ -236,22 +237,52 @@ namespace ZenleNix
                intAmountOfLogsTakenValue, bInitialSetupInfoValue);
          InitialSetupInformationComplete += (bACKResult, bConfirmDataResult) =>
             Invoke(new ISIHandler(ISInformationHandler), bACKResult, bConfirmDataResult);
+         DownloadLoggedDataComplete += (bNACKResult, byteReceiveBufferResult, strReceiveBufferConcatenatedStringResult, strCommandErrorCodeBuffer) =>
+            Invoke(new DLDHandler(DLDataHandler), bNACKResult, byteReceiveBufferResult, strReceiveBufferConcatenatedStringResult, strCommandErrorCodeBuffer);
+         PacketDownloadComplete += (intCountPacketsResult, decPacketDownloadAmountResult) =>
+            Invoke(new PDHandler(PDownloadHandler), intCountPacketsResult, decPacketDownloadAmountResult);
+         FormatDeviceComplete += (bFormatResultValue) => Invoke(new FDHandler(FDeviceHandler), bFormatResultValue);
+         ReverseGeoAddressComplete += (strLogbookDataGridRowResult, intMonitorRows) =>
+            Invoke(new RGAHandler(RGAddressHandler), strLogbookDataGridRowResult, intMonitorRows);
+         BootloadDeviceComplete += () => Invoke(new BDHandler(BDeviceHandler));
+         FTP_PCApplicationUpdateComplete += () => Invoke(new FTP_PCAUHandler(FTP_PCAUpdateHandler));
+         MonitorFTPDownloadComplete += (lFTPAppUpdateFileMonitorSizeResult) =>
+            Invoke(new MFTPDHandler(MFTPDownloadHandler), lFTPAppUpdateFileMonitorSizeResult);
       }
 
       /// <summary>
-      /// A command frame as shared/PROTOCOL.md lays it out: code, 1, 0, 2, payload, CRC high and
-      /// low byte at 132 and 133, and 3 at 134.
+      /// A command frame as shared/PROTOCOL.md lays it out: code, 1, 0, 2, payload, the CRC over
+      /// bytes 1 to 131 at 132 and 133, and 3 at 134.
       /// </summary>
-      private static byte[] CommandFrame(byte byteCommand, byte byteCRCValue1, byte byteCRCValue2)
+      private static byte[] CommandFrame(byte byteCommand)
       {
          byte[] byteFrame = new byte[135];
          byteFrame[0] = byteCommand;
          byteFrame[1] = 1;
          byteFrame[3] = 2;
-         byteFrame[132] = byteCRCValue1;
-         byteFrame[133] = byteCRCValue2;
          byteFrame[134] = 3;
+         SetFrameCRC(byteFrame, 131);
          return byteFrame;
+      }
+
+      /// <summary>
+      /// Stores the CRC over bytes 1 to intCount, high byte first, in the two bytes after them:
+      /// polynomial 0x1021 from a register of 0, each byte's most significant bit first.
+      /// </summary>
+      private static void SetFrameCRC(byte[] byteFrame, int intCount)
+      {
+         ushort crc = 0;
+         for (int intIndex = 1; intIndex <= intCount; intIndex++)
+         {
+            for (int intBit = 7; intBit >= 0; intBit--)
+            {
+               bool bTopBit = (crc & 0x8000) != 0;
+               crc = (ushort)((crc << 1) | ((byteFrame[intIndex] >> intBit) & 1));
+               if (bTopBit) crc ^= 0x1021;
+            }
+         }
+         byteFrame[intCount + 1] = (byte)(crc >> 8);
+         byteFrame[intCount + 2] = (byte)crc;
       }
 
       //===============================================================================
