@@ -187,8 +187,9 @@ namespace ZenleNix
       public byte[] byteCRCBufferReqDataSeven = new byte[128];
       public byte[] byteCRCBufferReqDataEight = new byte[128];
       //---------------------------------------------------------------------------------
-      // Firmware version (3) and serial number (10) from the ping's unit information.
-      public byte[] byteUnitInformation = new byte[13];
+      // The ping's unit information, bytes 274 to 290: firmware version (3), serial number (10)
+      // and memory used (4).
+      public byte[] byteUnitInformation = new byte[17];
       // One coordinate's 21 characters with spaces, periods, minute marks and semicolons taken out.
       public byte[] POS_array = new byte[21];
       //---------------------------------------------------------------------------------
