@@ -3,7 +3,7 @@
 PROGRAM_FOLDER = /MibeNix
 DRIVER_FOLDERS = $(PROGRAM_FOLDER)/DeviceUSBDrivers/Driver64 $(PROGRAM_FOLDER)/DeviceUSBDrivers/Driver32
 
-.PHONY: build install test
+.PHONY: build install printer test
 
 build:
 	dotnet build ZenleNix.sln -nologo -v q
@@ -13,7 +13,13 @@ build:
 install: build
 	mkdir -p $(DRIVER_FOLDERS)
 	for folder in $(DRIVER_FOLDERS); do cp stubs/DPInst/bin/Debug/DPInst.exe stubs/DPInst/MibeNixUSB.inf $$folder/; done
-	cp 004_ZenleNix/ProgramFolder/* $(PROGRAM_FOLDER)/
+	cp 004_ZenleNix/ProgramFolder/* 003_ConsoleAppMSIUpdates/bin/Debug/ConsoleAppMSIUpdates.exe $(PROGRAM_FOLDER)/
 
-test: install
+# Mono prints through CUPS: a PDF printer (Debian's printer-driver-cups-pdf) as the default.
+printer:
+	pgrep -x cupsd >/dev/null || cupsd
+	lpstat -p PDF >/dev/null 2>&1 || lpadmin -p PDF -v cups-pdf:/ -E -P /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd 2>/dev/null
+	lpadmin -d PDF
+
+test: install printer
 	MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" dotnet test tests/ZenleNix.Tests -nologo -v q

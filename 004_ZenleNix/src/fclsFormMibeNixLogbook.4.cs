@@ -695,9 +695,10 @@ namespace ZenleNix
         /// </summary>
         public void ClearDataGridViews()
         {
-            // Both grids are emptied together so the logbook and the coordinate list never show
-            // rows from different downloads.
+            // The grids are emptied together so the logbook, its unfiltered copy and the
+            // coordinate list never show rows from different downloads.
             this.LogbookDataGridView.Rows.Clear();
+            this.LogbookDefaultDataGridView.Rows.Clear();
             this.CoordinateAssignerDataGridView.Rows.Clear();
         }
 

@@ -166,11 +166,15 @@ namespace ZenleNix
 
         public void PopulateRestoredDataInDataGridView(string[] strarrayDataArray)
         {
-            // Set strings for column data to be updated
-            string[] col = strarrayDataArray;
+            // Set strings for column data to be updated. A backup line ends with a comma, so it
+            // splits into one value more than the grid has columns; Mono, unlike .NET, does not
+            // drop values past the last column.
+            string[] col = strarrayDataArray.Take(LogbookDataGridView.ColumnCount).ToArray();
 
             // Update LogbookDataGridView to display data properly in columns *************************
             LogbookDataGridView.Rows.Add(col);
+            // The settings list restores an unchecked item from this unfiltered copy.
+            PopulateDefaultLoggedDataInDataGridView(col);
             LogbookDataGridView.Columns[0].DisplayIndex = 0; // Date
             LogbookDataGridView.Columns[1].DisplayIndex = 1; // Start Time
             LogbookDataGridView.Columns[2].DisplayIndex = 2; // End Time

@@ -498,9 +498,10 @@ namespace ZenleNix
             else
             {
                 // The registration number is taken as 8 characters starting at position 21 of the
-                // first setup item, so that item must be at least 29 characters long.
+                // first setup item, so that item must be at least 29 characters long. Without a
+                // device there is no setup item, and the header names no registration.
                 strPrintHeader = "TRAVEL LOGBOOK REPORT " + toolStripTextBoxNameSurname.Text
-                    + " Auto Registration: " + toolStripComboBoxInitialSetupInformation.Items[0].ToString().Substring(21, 8);
+                    + " Auto Registration: " + (toolStripComboBoxInitialSetupInformation.Items.Count == 0 ? "" : toolStripComboBoxInitialSetupInformation.Items[0].ToString().Substring(21, 8));
 
                 // print the travel logbook.
                 LogbookDataGridView.ColumnCount = 9;

@@ -637,6 +637,7 @@ namespace ZenleNix
          // 
          // ColumnDate
          // 
+         this.ColumnDate.DefaultCellStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
          this.ColumnDate.HeaderText = "Date (dd-mm-yyyy)";
          this.ColumnDate.Name = "ColumnDate";
          this.ColumnDate.ReadOnly = true;
@@ -645,6 +646,7 @@ namespace ZenleNix
          // 
          // ColumnOpeningKms
          // 
+         this.ColumnOpeningKms.DefaultCellStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
          this.ColumnOpeningKms.HeaderText = "Opening Kms";
          this.ColumnOpeningKms.Name = "ColumnOpeningKms";
          this.ColumnOpeningKms.ReadOnly = true;
@@ -653,6 +655,7 @@ namespace ZenleNix
          // 
          // ColumnClosingKms
          // 
+         this.ColumnClosingKms.DefaultCellStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
          this.ColumnClosingKms.HeaderText = "Closing Kms";
          this.ColumnClosingKms.Name = "ColumnClosingKms";
          this.ColumnClosingKms.ReadOnly = true;
@@ -661,6 +664,7 @@ namespace ZenleNix
          // 
          // ColumnTotalKms
          // 
+         this.ColumnTotalKms.DefaultCellStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
          this.ColumnTotalKms.HeaderText = "Total Kms";
          this.ColumnTotalKms.Name = "ColumnTotalKms";
          this.ColumnTotalKms.ReadOnly = true;
@@ -669,6 +673,7 @@ namespace ZenleNix
          // 
          // ColumnPrivateKms
          // 
+         this.ColumnPrivateKms.DefaultCellStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
          this.ColumnPrivateKms.HeaderText = "Private Kms";
          this.ColumnPrivateKms.Name = "ColumnPrivateKms";
          this.ColumnPrivateKms.ReadOnly = true;
@@ -677,6 +682,7 @@ namespace ZenleNix
          // 
          // ColumnBusinessKms
          // 
+         this.ColumnBusinessKms.DefaultCellStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
          this.ColumnBusinessKms.HeaderText = "Business Kms";
          this.ColumnBusinessKms.Name = "ColumnBusinessKms";
          this.ColumnBusinessKms.ReadOnly = true;
@@ -686,6 +692,7 @@ namespace ZenleNix
          // ColumnBusinessTravelDetails
          // 
          this.ColumnBusinessTravelDetails.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
+         this.ColumnBusinessTravelDetails.DefaultCellStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
          this.ColumnBusinessTravelDetails.HeaderText = "Business Travel Details";
          this.ColumnBusinessTravelDetails.MinimumWidth = 150;
          this.ColumnBusinessTravelDetails.Name = "ColumnBusinessTravelDetails";
@@ -693,6 +700,7 @@ namespace ZenleNix
          // 
          // ColumnActualFuelOilCosts
          // 
+         this.ColumnActualFuelOilCosts.DefaultCellStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
          this.ColumnActualFuelOilCosts.HeaderText = "Actual Fuel And Oil Costs (R)";
          this.ColumnActualFuelOilCosts.Name = "ColumnActualFuelOilCosts";
          this.ColumnActualFuelOilCosts.ReadOnly = true;
@@ -701,6 +709,7 @@ namespace ZenleNix
          // 
          // ColumnActualRepairsMaintenanceCosts
          // 
+         this.ColumnActualRepairsMaintenanceCosts.DefaultCellStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
          this.ColumnActualRepairsMaintenanceCosts.HeaderText = "Actual Repairs And Maintenance Costs (R)";
          this.ColumnActualRepairsMaintenanceCosts.Name = "ColumnActualRepairsMaintenanceCosts";
          this.ColumnActualRepairsMaintenanceCosts.ReadOnly = true;

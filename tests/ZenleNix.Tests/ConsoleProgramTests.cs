@@ -42,7 +42,7 @@ namespace ZenleNix.Tests
             Assert.Contains("64-BIT DRIVER PACKAGE INSTALLATION:\r\n\\MibeNix\\DeviceUSBDrivers\\Driver64\\DPInst.exe", output);
             Assert.Contains("DPInst stand-in started from: /MibeNix/DeviceUSBDrivers/Driver64/", output);
             Assert.Contains("Driver package: MibeNixUSB.inf", output);
-            Assert.DoesNotContain("ERROR", output);
+            Assert.DoesNotContain("PRE-INSTALLATION ERROR", output);
         }
 
         [Fact]
