@@ -8,8 +8,8 @@ DRIVER_FOLDERS = $(PROGRAM_FOLDER)/DeviceUSBDrivers/Driver64 $(PROGRAM_FOLDER)/D
 build:
 	dotnet build ZenleNix.sln -nologo -v q
 
-# The program folder: the ini files and the user manual of 004_ZenleNix, and the DPInst
-# stand-in with its driver package in both driver folders.
+# The program folder: the ini files and the user manual of 004_ZenleNix, ConsoleAppMSIUpdates,
+# and the DPInst stand-in with its driver package in both driver folders.
 install: build
 	mkdir -p $(DRIVER_FOLDERS)
 	for folder in $(DRIVER_FOLDERS); do cp stubs/DPInst/bin/Debug/DPInst.exe stubs/DPInst/MibeNixUSB.inf $$folder/; done
@@ -22,4 +22,5 @@ printer:
 	lpadmin -d PDF
 
 test: install printer
-	MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" dotnet test tests/ZenleNix.Tests -nologo -v q
+	MONO_IOMAP=all LD_PRELOAD=$(CURDIR)/stubs/MibeNixDevice/bin/Debug/ptyshim.so \
+	  xvfb-run -a -s "-screen 0 1280x1024x24" dotnet test tests/ZenleNix.Tests -nologo -v q

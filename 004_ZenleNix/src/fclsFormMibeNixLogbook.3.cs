@@ -647,7 +647,8 @@ namespace ZenleNix
 
         /// <summary>
         /// Mono never raises SerialPort.DataReceived on Linux, so there a reader started when the
-        /// port opens calls the same handler whenever bytes are waiting.
+        /// port opens calls the same handler whenever bytes are waiting: on a pool thread, as
+        /// .NET raises the event for each arrival, once the bytes before are read.
         /// </summary>
         public void OpenSerialPort(string strPortNameValue)
         {
@@ -662,8 +663,16 @@ namespace ZenleNix
                     {
                         while (serialPortMibeNix.IsOpen)
                         {
-                            if (serialPortMibeNix.BytesToRead > 0) serialPortMibeNix_DataReceived(serialPortMibeNix, null);
-                            else Thread.Sleep(20);
+                            if (serialPortMibeNix.BytesToRead > 0)
+                            {
+                                ThreadPool.QueueUserWorkItem(state =>
+                                {
+                                    try { serialPortMibeNix_DataReceived(serialPortMibeNix, null); }
+                                    catch (InvalidOperationException) { }
+                                });
+                                while (serialPortMibeNix.IsOpen && serialPortMibeNix.BytesToRead > 0) Thread.Sleep(20);
+                            }
+                            Thread.Sleep(20);
                         }
                     }
                     catch (Exception) { }
@@ -680,6 +689,7 @@ namespace ZenleNix
         /// </summary>
         public void ConnectDeviceCOMPort()
         {
+            this.Invoke(new UpdateDeviceStatusFeedbackHandler(UpdateDeviceStatusFeedback), new object[] { "SEARCHING FOR MibeNix", 0, "Device Connect" });
             strPortNames = System.IO.Ports.SerialPort.GetPortNames();
             intNrofPorts = strPortNames.Length;
             bPingResult = false;
@@ -691,8 +701,8 @@ namespace ZenleNix
                 try
                 {
                     OpenSerialPort(strPortName);
-                    SendToDevice(byteSendPingCmd);
-                    bPingResult = VerifyPingCRC().StartsWith("Passed") && VerifySetupInfoCRC().StartsWith("Passed") && VerifyUnitInfoCRC().StartsWith("Passed");
+                    // Only a whole 405-byte ping reply counts; the CRCs of a NACK's zeros pass.
+                    bPingResult = SendToDevice(byteSendPingCmd, 405) && byteReceiveBuffer[404] == 3 && VerifyPingCRC().StartsWith("Passed") && VerifySetupInfoCRC().StartsWith("Passed") && VerifyUnitInfoCRC().StartsWith("Passed");
                     if (!bPingResult) serialPortMibeNix.Close();
                 }
                 catch (Exception)
@@ -738,11 +748,11 @@ namespace ZenleNix
                 bInitialSetupInformationConfirmData = false;
                 for (int intTry = 0; intTry < 2 && !bInitialSetupInformationACK; intTry++)
                 {
-                    bInitialSetupInformationACK = SendToDevice(byteSendInitialSetupCmd) && byteReceiveBuffer[1] == 4;
+                    bInitialSetupInformationACK = SendToDevice(byteSendInitialSetupCmd, 135) && byteReceiveBuffer[1] == 4;
                 }
                 if (bInitialSetupInformationACK)
                 {
-                    SendToDevice(byteSendPingCmd);
+                    SendToDevice(byteSendPingCmd, 405);
                     bInitialSetupInformationConfirmData = VerifySetupInfoCRC().StartsWith("Passed");
                     for (int intCount = 4; intCount <= 84; intCount++)
                     {
@@ -760,16 +770,16 @@ namespace ZenleNix
 
         /// <summary>
         /// Sends a command and waits up to five seconds for the reader to fill byteReceiveBuffer
-        /// with a whole reply: a frame ends with 3 at byte 134, a logged data packet at 1030.
+        /// with the whole reply of that length, which ends with 3, or with a 135-byte NACK.
         /// </summary>
-        public bool SendToDevice(byte[] byteCommand)
+        public bool SendToDevice(byte[] byteCommand, int intReplyLength)
         {
             Array.Clear(byteReceiveBuffer, 0, byteReceiveBuffer.Length);
             serialPortMibeNix.Write(byteCommand, 0, byteCommand.Length);
             for (int intWait = 0; intWait < 50; intWait++)
             {
                 Thread.Sleep(100);
-                if (byteReceiveBuffer[134] == 3 || byteReceiveBuffer[1030] == 3) return true;
+                if (byteReceiveBuffer[intReplyLength - 1] == 3 || byteReceiveBuffer[1] == 5 && byteReceiveBuffer[134] == 3) return true;
             }
             return false;
         }
@@ -787,7 +797,7 @@ namespace ZenleNix
             strReceiveBufferConcatenatedString = "";
             try
             {
-                bNACK = !SendToDevice(byteSendReqDataCmd) || byteReceiveBuffer[1030] != 3;
+                bNACK = !SendToDevice(byteSendReqDataCmd, 1031) || byteReceiveBuffer[1030] != 3;
                 for (intCountPackets = 0; !bNACK && intCountPackets < intPackets; )
                 {
                     strCommandErrorCodeBuffer[intCountPackets] = VerifyReqDataCRC();
@@ -799,7 +809,7 @@ namespace ZenleNix
                         ushort crcACK = CalculateCRC(131, 0);
                         byteSendACKCmd[132] = (byte)(crcACK >> 8);
                         byteSendACKCmd[133] = (byte)crcACK;
-                        bNACK = !SendToDevice(byteSendACKCmd) || byteReceiveBuffer[1030] != 3;
+                        bNACK = !SendToDevice(byteSendACKCmd, 1031) || byteReceiveBuffer[1030] != 3;
                     }
                 }
             }
@@ -826,7 +836,7 @@ namespace ZenleNix
         {
             try
             {
-                bFormatResult = SendToDevice(CommandFrame(9)) && byteReceiveBuffer[1] == 4;
+                bFormatResult = SendToDevice(CommandFrame(9), 135) && byteReceiveBuffer[1] == 4;
             }
             catch (Exception)
             {
@@ -951,7 +961,7 @@ namespace ZenleNix
                     byte[] byteStartCmd = CommandFrame(14);
                     System.Text.Encoding.ASCII.GetBytes(strLatestBootloadVersion, 0, 3, byteStartCmd, 4);
                     SetFrameCRC(byteStartCmd, 131);
-                    bool bLoaded = SendToDevice(byteStartCmd) && byteReceiveBuffer[1] == 4;
+                    bool bLoaded = SendToDevice(byteStartCmd, 135) && byteReceiveBuffer[1] == 4;
                     int intPackets = (intImageLength + 1023) / 1024;
                     for (int intPacket = 1; bLoaded && intPacket <= intPackets; intPacket++)
                     {
@@ -962,11 +972,11 @@ namespace ZenleNix
                         Array.Copy(byteFirmwareImage, (intPacket - 1) * 1024, bytePacket, 4, 1024);
                         SetFrameCRC(bytePacket, 1027);
                         bytePacket[1030] = 3;
-                        bLoaded = SendToDevice(bytePacket) && byteReceiveBuffer[1] == 4;
+                        bLoaded = SendToDevice(bytePacket, 135) && byteReceiveBuffer[1] == 4;
                         this.Invoke(new UpdateDeviceStatusFeedbackHandler(UpdateDeviceStatusFeedback),
                             new object[] { "LOADING FIRMWARE " + strLatestBootloadVersion + ": PACKET " + intPacket + " OF " + intPackets, intPacket * 100 / intPackets, "Device Connect" });
                     }
-                    bLoaded = bLoaded && SendToDevice(CommandFrame(16)) && byteReceiveBuffer[1] == 4;
+                    bLoaded = bLoaded && SendToDevice(CommandFrame(16), 135) && byteReceiveBuffer[1] == 4;
                     strFeedback = bLoaded ? "DEVICE FIRMWARE UPDATED TO VERSION " + strLatestBootloadVersion : "DEVICE FIRMWARE UPDATE FAILED";
                 }
             }

@@ -130,15 +130,14 @@ namespace ZenleNix
                 // iLength is still 0 here, so the write starts at the beginning of the array and
                 // sends all of its bytes.
                 serialPortMibeNix.Write(byteSendLEDDayTimeBrightnessCmd, iLength, byteSendLEDDayTimeBrightnessCmd.Length);
-                // The 100 ms pause paces the writes. Every movement of the track bar sends a
-                // separate command.
-                System.Threading.Thread.Sleep(100);
+                // The pause lets the device's reply arrive before the check below; every movement
+                // of the track bar sends a separate command.
+                System.Threading.Thread.Sleep(500);
 
                 this.UseWaitCursor = false;
 
-                // This checks index 1 of the command buffer that was just sent, not the receive
-                // buffer.
-                if (byteSendLEDDayTimeBrightnessCmd[1] == 5)
+                // Index 1 of the device's reply is 5 when it refused the brightness.
+                if (byteReceiveBuffer[1] == 5)
                 {
                      MessageBox.Show("MibeNix daytime LED brightness adjust failed. Please set the daytime brightness again.",
                                      "Error Message", MessageBoxButtons.OK, MessageBoxIcon.Error,
@@ -298,14 +297,14 @@ namespace ZenleNix
 
             try
             {
-                // The whole nighttime command array is sent from offset 0, followed by a 100 ms
-                // pause.
+                // The whole nighttime command array is sent from offset 0, followed by a pause for
+                // the device's reply.
                 serialPortMibeNix.Write(byteSendLEDNightTimeBrightnessCmd, iLength, byteSendLEDNightTimeBrightnessCmd.Length);
-                System.Threading.Thread.Sleep(100);
+                System.Threading.Thread.Sleep(500);
 
                 this.UseWaitCursor = false;
 
-                if (byteSendLEDNightTimeBrightnessCmd[1] == 5)
+                if (byteReceiveBuffer[1] == 5)
                 {
                     MessageBox.Show("MibeNix nighttime LED brightness adjust failed. Please set the nighttime brightness again.",
                                     "Error Message", MessageBoxButtons.OK, MessageBoxIcon.Error,

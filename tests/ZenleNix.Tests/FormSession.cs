@@ -20,6 +20,7 @@ namespace ZenleNix.Tests
     internal sealed class FormSession : IDisposable
     {
         public readonly List<string> Dialogs = new List<string>();
+        public readonly List<string> StatusHistory = new List<string>();
         public fclsFormMibeNixLogbook Form;
         private readonly List<KeyValuePair<string, string>> rules = new List<KeyValuePair<string, string>>();
         private readonly HashSet<Form> seen = new HashSet<Form>();
@@ -29,6 +30,7 @@ namespace ZenleNix.Tests
         public FormSession(bool bDeviceConnected)
         {
             Answer("Is the MibeNix connected?", bDeviceConnected ? "Yes" : "No");
+            Answer("Internet connection unavailable", "Yes");
             uiThread = new Thread(() =>
             {
                 Form = new fclsFormMibeNixLogbook();
@@ -37,6 +39,8 @@ namespace ZenleNix.Tests
                 timerDialogs.Tick += (sender, e) => AnswerDialogs();
                 timerDialogs.Start();
                 Form.Shown += (sender, e) => shown.Set();
+                ToolStripLabel status = Get<ToolStripLabel>("toolStripLabelDeviceStatusDescription");
+                status.TextChanged += (sender, e) => { lock (StatusHistory) StatusHistory.Add(status.Text); };
                 Application.ThreadException += (sender, e) => { lock (Dialogs) Dialogs.Add("EXCEPTION: " + e.Exception); };
                 Application.Run(Form);
                 timerDialogs.Dispose();
@@ -112,6 +116,12 @@ namespace ZenleNix.Tests
             return (T)typeof(fclsFormMibeNixLogbook).GetField(strName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(Form);
         }
 
+        /// <summary>Runs one of the form's event handlers, as its control would.</summary>
+        public void Raise(string strHandler, EventArgs e)
+        {
+            OnUI(() => typeof(fclsFormMibeNixLogbook).GetMethod(strHandler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Form, new object[] { null, e }));
+        }
+
         /// <summary>Clicks a menu item, button or check box of the form by name.</summary>
         public void Click(string strName)
         {
@@ -134,6 +144,11 @@ namespace ZenleNix.Tests
                 Assert.True(DateTime.Now < timeout, "timed out waiting for " + strWhat + "; status: " + Status + "; dialogs: " + string.Join(" | ", Dialogs));
                 Thread.Sleep(200);
             }
+        }
+
+        public void WaitUntilClosed()
+        {
+            Assert.True(uiThread.Join(30000), "the program did not close");
         }
 
         public string Status

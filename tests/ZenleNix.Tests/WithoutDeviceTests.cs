@@ -180,7 +180,7 @@ namespace ZenleNix.Tests
                 Func<int[]> programs = () => Process.GetProcesses().Where(p => { try { return File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains("ZenleNix.exe"); } catch (Exception) { return false; } }).Select(p => p.Id).ToArray();
                 int[] before = programs();
 
-                session.OnUI(() => typeof(fclsFormMibeNixLogbook).GetMethod("btnRunAppElevated_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(session.Form, new object[] { null, EventArgs.Empty }));
+                session.Raise("btnRunAppElevated_Click", EventArgs.Empty);
 
                 int[] started = programs().Except(before).ToArray();
                 Assert.NotEmpty(started);
@@ -194,9 +194,7 @@ namespace ZenleNix.Tests
             using (FormSession session = new FormSession(false))
             {
                 session.Form.BeginInvoke(new Action(() => session.Get<ToolStripMenuItem>("exitToolStripMenuItem").PerformClick()));
-                DateTime timeout = DateTime.Now.AddSeconds(20);
-                while (!session.Closed && DateTime.Now < timeout) Thread.Sleep(200);
-                Assert.True(session.Closed);
+                session.WaitUntilClosed();
             }
         }
     }
