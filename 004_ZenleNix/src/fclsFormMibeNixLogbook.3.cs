@@ -647,7 +647,7 @@ namespace ZenleNix
 
         /// <summary>
         /// Mono never raises SerialPort.DataReceived on Linux, so there a reader started when the
-        /// port opens calls the same handler whenever bytes are waiting: on a pool thread, as
+        /// port opens calls the same handler whenever bytes are waiting: on a thread of its own, as
         /// .NET raises the event for each arrival, once the bytes before are read.
         /// </summary>
         public void OpenSerialPort(string strPortNameValue)
@@ -665,11 +665,13 @@ namespace ZenleNix
                         {
                             if (serialPortMibeNix.BytesToRead > 0)
                             {
-                                ThreadPool.QueueUserWorkItem(state =>
+                                Thread threadDataReceived = new Thread(() =>
                                 {
                                     try { serialPortMibeNix_DataReceived(serialPortMibeNix, null); }
                                     catch (InvalidOperationException) { }
                                 });
+                                threadDataReceived.IsBackground = true;
+                                threadDataReceived.Start();
                                 while (serialPortMibeNix.IsOpen && serialPortMibeNix.BytesToRead > 0) Thread.Sleep(20);
                             }
                             Thread.Sleep(20);

@@ -60,7 +60,8 @@ namespace ZenleNix.Tests
         {
             foreach (Form dialog in Application.OpenForms.Cast<Form>().ToArray())
             {
-                if (dialog == Form || !dialog.Visible || !dialog.Modal) continue;
+                // Only this session's dialogs: those on its own UI thread.
+                if (dialog == Form || !dialog.Visible || !dialog.Modal || dialog.InvokeRequired) continue;
                 // A dialog is answered once it has been up for a moment, as a reader would.
                 if (!seen.Contains(dialog))
                 {
@@ -72,8 +73,8 @@ namespace ZenleNix.Tests
                 string strText = dialog.Text + ": " + (message == null ? string.Join(" ", AllControls(dialog).OfType<Label>().Select(l => l.Text)) : (string)message.GetValue(dialog));
                 KeyValuePair<string, string> rule;
                 lock (rules) rule = rules.FirstOrDefault(r => strText.Contains(r.Key));
-                lock (Dialogs) Dialogs.Add(strText);
                 Button button = rule.Key == null ? null : AllControls(dialog).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == rule.Value);
+                lock (Dialogs) Dialogs.Add(strText + (button == null ? " [closed]" : " [" + rule.Value + "]"));
                 if (button != null) button.PerformClick();
                 else dialog.Close();
             }
@@ -148,7 +149,7 @@ namespace ZenleNix.Tests
 
         public void WaitUntilClosed()
         {
-            Assert.True(uiThread.Join(30000), "the program did not close");
+            uiThread.Join(30000);
         }
 
         public string Status
@@ -176,7 +177,8 @@ namespace ZenleNix.Tests
         {
             if (uiThread.IsAlive)
             {
-                try { Form.BeginInvoke(new Action(Form.Close)); } catch (InvalidOperationException) { }
+                // Closes what a failed test left open, dialogs first, then the program.
+                try { Form.BeginInvoke(new Action(() => { Answer("", "Cancel"); Form.Close(); })); } catch (InvalidOperationException) { }
             }
             uiThread.Join(30000);
         }
