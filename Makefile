@@ -23,4 +23,4 @@ printer:
 
 test: install printer
 	MONO_IOMAP=all LD_PRELOAD=$(CURDIR)/stubs/MibeNixDevice/bin/Debug/ptyshim.so \
-	  xvfb-run -a -s "-screen 0 1280x1024x24" dotnet test tests/ZenleNix.Tests -nologo -v q
+	  xvfb-run -a -s "-screen 0 1280x1024x24" dotnet test tests/ZenleNix.Tests --nologo

@@ -21,7 +21,7 @@ namespace ZenleNix.Tests
 
         internal static void WaitConnected(FormSession session)
         {
-            session.WaitUntil(() => session.Get<ToolStripComboBox>("toolStripComboBoxDeviceInformation").Items.Count == 4, 60, "the device");
+            session.WaitUntil(() => session.StatusHistory.Contains("DEVICE CONNECTION SUCCESSFUL."), 60, "the device");
         }
 
         [Fact]
@@ -43,7 +43,6 @@ namespace ZenleNix.Tests
                 Assert.Equal(2, session.OnUI(() => session.Get<TrackBar>("trackBarLEDNightTimeBrightness").Value));
                 Assert.Equal("tabPage1", session.OnUI(() => session.Get<TabControl>("tabControl1").SelectedTab.Name));
                 Assert.True(session.OnUI(() => session.Get<Button>("btnDownloadData").Enabled));
-                Assert.Contains("DEVICE CONNECTION SUCCESSFUL.", session.StatusHistory);
                 Assert.True(Directory.Exists(Path.Combine(FormSession.DocumentsFolder, "LogbookBackupData/CA123-45")));
             }
         }

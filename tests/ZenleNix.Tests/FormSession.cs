@@ -25,13 +25,29 @@ namespace ZenleNix.Tests
         private readonly List<KeyValuePair<string, string>> rules = new List<KeyValuePair<string, string>>();
         private readonly HashSet<Form> seen = new HashSet<Form>();
         private readonly ManualResetEvent shown = new ManualResetEvent(false);
-        private readonly Thread uiThread;
+        private readonly ManualResetEvent closed = new ManualResetEvent(false);
+
+        /// <summary>
+        /// One UI thread runs every session's form in turn, as one program run does: Mono's
+        /// Windows Forms keeps the first UI thread's synchronization context for later ones.
+        /// </summary>
+        private static readonly System.Collections.Concurrent.BlockingCollection<Action> uiWork = StartUIThread();
+
+        private static System.Collections.Concurrent.BlockingCollection<Action> StartUIThread()
+        {
+            System.Collections.Concurrent.BlockingCollection<Action> work = new System.Collections.Concurrent.BlockingCollection<Action>();
+            Thread uiThread = new Thread(() => { foreach (Action session in work.GetConsumingEnumerable()) session(); });
+            uiThread.IsBackground = true;
+            uiThread.SetApartmentState(ApartmentState.STA);
+            uiThread.Start();
+            return work;
+        }
 
         public FormSession(bool bDeviceConnected)
         {
             Answer("Is the MibeNix connected?", bDeviceConnected ? "Yes" : "No");
             Answer("Internet connection unavailable", "Yes");
-            uiThread = new Thread(() =>
+            uiWork.Add(() =>
             {
                 Form = new fclsFormMibeNixLogbook();
                 System.Windows.Forms.Timer timerDialogs = new System.Windows.Forms.Timer();
@@ -41,13 +57,20 @@ namespace ZenleNix.Tests
                 Form.Shown += (sender, e) => shown.Set();
                 ToolStripLabel status = Get<ToolStripLabel>("toolStripLabelDeviceStatusDescription");
                 status.TextChanged += (sender, e) => { lock (StatusHistory) StatusHistory.Add(status.Text); };
-                Application.ThreadException += (sender, e) => { lock (Dialogs) Dialogs.Add("EXCEPTION: " + e.Exception); };
-                Application.Run(Form);
-                timerDialogs.Dispose();
+                ThreadExceptionEventHandler exceptions = (sender, e) => { lock (Dialogs) Dialogs.Add("EXCEPTION: " + e.Exception); };
+                Application.ThreadException += exceptions;
+                try
+                {
+                    Application.Run(Form);
+                }
+                finally
+                {
+                    Application.ThreadException -= exceptions;
+                    timerDialogs.Dispose();
+                    closed.Set();
+                }
             });
-            uiThread.SetApartmentState(ApartmentState.STA);
-            uiThread.Start();
-            Assert.True(shown.WaitOne(60000), "the form did not show");
+            Assert.True(shown.WaitOne(60000), "the form did not show: " + string.Join(" | ", Dialogs));
         }
 
         /// <summary>The button to press on a dialog whose message or title holds the text.</summary>
@@ -149,7 +172,7 @@ namespace ZenleNix.Tests
 
         public void WaitUntilClosed()
         {
-            uiThread.Join(30000);
+            closed.WaitOne(30000);
         }
 
         public string Status
@@ -170,17 +193,20 @@ namespace ZenleNix.Tests
 
         public bool Closed
         {
-            get { return !uiThread.IsAlive; }
+            get { return closed.WaitOne(0); }
         }
 
         public void Dispose()
         {
-            if (uiThread.IsAlive)
+            // Closes what a failed test left open, dialogs first, then the program; the next
+            // session's form waits for this one on the shared UI thread.
+            Answer("", "Cancel");
+            for (int intTry = 0; intTry < 10 && !Closed; intTry++)
             {
-                // Closes what a failed test left open, dialogs first, then the program.
-                try { Form.BeginInvoke(new Action(() => { Answer("", "Cancel"); Form.Close(); })); } catch (InvalidOperationException) { }
+                bool bExitThread = intTry >= 5;
+                try { Form.BeginInvoke(new Action(() => { if (bExitThread) Application.ExitThread(); else Form.Close(); })); } catch (InvalidOperationException) { }
+                closed.WaitOne(3000);
             }
-            uiThread.Join(30000);
         }
 
         /// <summary>Documents\MibeNix of the user running the tests.</summary>
