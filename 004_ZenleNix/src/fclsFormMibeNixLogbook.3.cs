@@ -601,48 +601,40 @@ namespace ZenleNix
             switch ((ThreadProcessParameters)byteThreadProcess)
             {
                 case ThreadProcessParameters.ConnectDeviceCOMPort:
-                    ConnectDeviceCOMPortThread = new Thread(ConnectDeviceCOMPort);
-                    ConnectDeviceCOMPortThread.IsBackground = true;
-                    ConnectDeviceCOMPortThread.Start();
+                    ConnectDeviceCOMPortThread = StartThread(ConnectDeviceCOMPort);
                     break;
                 case ThreadProcessParameters.InitialSetupInformation:
-                    InitialSetupInformationThread = new Thread(SendInitialSetupInformation);
-                    InitialSetupInformationThread.IsBackground = true;
-                    InitialSetupInformationThread.Start();
+                    InitialSetupInformationThread = StartThread(SendInitialSetupInformation);
                     break;
                 case ThreadProcessParameters.DownloadLoggedData:
-                    DownloadLoggedDataThread = new Thread(DownloadLoggedData);
-                    DownloadLoggedDataThread.IsBackground = true;
-                    DownloadLoggedDataThread.Start();
+                    DownloadLoggedDataThread = StartThread(DownloadLoggedData);
                     break;
                 case ThreadProcessParameters.DownloadPCTimeAndUpdateButtonClick:
-                    ReverseGeoAddressThread = new Thread(ReverseGeoAddress);
-                    ReverseGeoAddressThread.IsBackground = true;
-                    ReverseGeoAddressThread.Start();
+                    ReverseGeoAddressThread = StartThread(ReverseGeoAddress);
                     break;
                 case ThreadProcessParameters.FormatDevice:
-                    FormatDeviceThread = new Thread(FormatDevice);
-                    FormatDeviceThread.IsBackground = true;
-                    FormatDeviceThread.Start();
+                    FormatDeviceThread = StartThread(FormatDevice);
                     break;
                 case ThreadProcessParameters.BootloadDevice:
-                    BootloadDeviceThread = new Thread(BootloadDevice);
-                    BootloadDeviceThread.IsBackground = true;
-                    BootloadDeviceThread.Start();
+                    BootloadDeviceThread = StartThread(BootloadDevice);
                     break;
                 case ThreadProcessParameters.MonitorFTPDownload:
-                    MonitorFTPDownloadThread = new Thread(MonitorFTPDownload);
-                    MonitorFTPDownloadThread.IsBackground = true;
-                    MonitorFTPDownloadThread.Start();
+                    MonitorFTPDownloadThread = StartThread(MonitorFTPDownload);
                     break;
                 case ThreadProcessParameters.FTP_PCApplicationUpdate:
-                    FTP_PCApplicationUpdateThread = new Thread(FTP_PCApplicationUpdate);
-                    FTP_PCApplicationUpdateThread.IsBackground = true;
-                    FTP_PCApplicationUpdateThread.Start();
+                    FTP_PCApplicationUpdateThread = StartThread(FTP_PCApplicationUpdate);
                     break;
                 default:
                     break;
             }
+        }
+
+        private static Thread StartThread(ThreadStart work)
+        {
+            Thread thread = new Thread(work);
+            thread.IsBackground = true;
+            thread.Start();
+            return thread;
         }
 
         /// <summary>
@@ -657,7 +649,7 @@ namespace ZenleNix
             serialPortMibeNix.Open();
             if (Type.GetType("Mono.Runtime") != null && (threadMonoSerialReader == null || !threadMonoSerialReader.IsAlive))
             {
-                threadMonoSerialReader = new Thread(() =>
+                threadMonoSerialReader = StartThread(() =>
                 {
                     try
                     {
@@ -665,13 +657,11 @@ namespace ZenleNix
                         {
                             if (serialPortMibeNix.BytesToRead > 0)
                             {
-                                Thread threadDataReceived = new Thread(() =>
+                                StartThread(() =>
                                 {
                                     try { serialPortMibeNix_DataReceived(serialPortMibeNix, null); }
                                     catch (InvalidOperationException) { }
                                 });
-                                threadDataReceived.IsBackground = true;
-                                threadDataReceived.Start();
                                 while (serialPortMibeNix.IsOpen && serialPortMibeNix.BytesToRead > 0) Thread.Sleep(20);
                             }
                             Thread.Sleep(20);
@@ -679,8 +669,6 @@ namespace ZenleNix
                     }
                     catch (Exception) { }
                 });
-                threadMonoSerialReader.IsBackground = true;
-                threadMonoSerialReader.Start();
             }
         }
         private Thread threadMonoSerialReader;
