@@ -47,9 +47,7 @@ namespace ZenleNix.Tests
                 Assert.Equal("TRAVEL LOGBOOK FILE BACKUP SAVED SUCCESSFULLY", session.Status);
                 string strBackup = new DirectoryInfo(Path.Combine(FormSession.DocumentsFolder, "LogbookBackupData")).GetFiles("*.csv")
                     .Where(f => f.LastWriteTime >= started).Single().FullName;
-                session.OnUI(() => session.Get<OpenFileDialog>("openFileDialog1").FileName = strBackup);
-                session.Answer("Select a File to Restore", "Open");
-                session.Click("restoreDataToolStripMenuItem");
+                WithoutDeviceTests.Restore(session, strBackup);
                 Assert.Equal(strRows.Select(r => r.Replace(",", "")), session.LogbookRows);
                 File.Delete(strBackup);
             }

@@ -17,7 +17,7 @@ namespace ZenleNix.Tests
         private static readonly string Backup = Path.Combine(ConsoleProgramTests.TestFolder, "data/backup.csv");
         private static readonly string BackupFolder = Path.Combine(FormSession.DocumentsFolder, "LogbookBackupData");
 
-        private static void Restore(FormSession session, string strFile)
+        internal static void Restore(FormSession session, string strFile)
         {
             session.OnUI(() => session.Get<OpenFileDialog>("openFileDialog1").FileName = strFile);
             session.Answer("Select a File to Restore", "Open");
