@@ -386,15 +386,7 @@ namespace ZenleNix
                     {
                         toolStripLabelDeviceStatusDescription.Text = "RESTORING ACTUAL FUEL AND OIL COSTS. PLEASE WAIT";
                         toolStripProgressBarStatus.Value = 0;
-                        string strFuelCost = null;
-                        // Cell 7 is copied back row by row with the same index in both grids. This
-                        // assumes the grids line up row for row, which holds only while no filter
-                        // is active.
-                        for (int i = 0; i < LogbookDefaultDataGridView.Rows.Count - 1; i++)
-                        {
-                            strFuelCost = LogbookDefaultDataGridView.Rows[i].Cells[7].Value.ToString();
-                            LogbookDataGridView.Rows[i].Cells[7].Value = strFuelCost.ToString();
-                        }
+                        RestoreActualCostsColumn(7);
                         toolStripLabelDeviceStatusDescription.Text = "ACTUAL FUEL AND OIL COSTS RESTORED";
                         toolStripProgressBarStatus.Maximum = 100;
                         toolStripProgressBarStatus.Value = 100;
@@ -413,14 +405,7 @@ namespace ZenleNix
                     {
                         toolStripLabelDeviceStatusDescription.Text = "RESTORING ACTUAL REPAIRS AND MAINTENANCE COSTS. PLEASE WAIT";
                         toolStripProgressBarStatus.Value = 0;
-                        string strRepairsMaintCost = null;
-                        // Cell 8 is copied back the same way, with the same row-alignment
-                        // assumption.
-                        for (int i = 0; i < LogbookDefaultDataGridView.Rows.Count - 1; i++)
-                        {
-                            strRepairsMaintCost = LogbookDefaultDataGridView.Rows[i].Cells[8].Value.ToString();
-                            LogbookDataGridView.Rows[i].Cells[8].Value = strRepairsMaintCost.ToString();
-                        }
+                        RestoreActualCostsColumn(8);
                         toolStripLabelDeviceStatusDescription.Text = "ACTUAL REPAIRS AND MAINTENANCE COSTS RESTORED";
                         toolStripProgressBarStatus.Maximum = 100;
                         toolStripProgressBarStatus.Value = 100;
@@ -434,6 +419,29 @@ namespace ZenleNix
             }
         }
 
+        /// <summary>
+        /// Puts one cost column (7 or 8) back: each shown trip row gets the cost of the unfiltered
+        /// copy's row of the same trip (same date and opening km), so the grids need not line up
+        /// while a filter is on, and the TOTAL row, the last shown row, gets the sum of the shown
+        /// rows' costs.
+        /// </summary>
+        private void RestoreActualCostsColumn(int iCostColumn)
+        {
+            double dTotalCosts = 0;
+            for (int i = 0; i < LogbookDataGridView.Rows.Count - 1; i++)
+            {
+                for (int z = 0; z < LogbookDefaultDataGridView.Rows.Count - 1; z++)
+                {
+                    if (LogbookDefaultDataGridView.Rows[z].Cells[0].Value.ToString() == LogbookDataGridView.Rows[i].Cells[0].Value.ToString() &&
+                        LogbookDefaultDataGridView.Rows[z].Cells[1].Value.ToString() == LogbookDataGridView.Rows[i].Cells[1].Value.ToString())
+                    {
+                        LogbookDataGridView.Rows[i].Cells[iCostColumn].Value = LogbookDefaultDataGridView.Rows[z].Cells[iCostColumn].Value.ToString();
+                    }
+                }
+                dTotalCosts += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[iCostColumn].Value);
+            }
+            LogbookDataGridView.Rows[LogbookDataGridView.Rows.Count - 1].Cells[iCostColumn].Value = dTotalCosts.ToString("#,0.00");
+        }
 
         /// <summary>
         /// toolStripComboBoxDifferentRegNr_SelectedIndexChanged event 

@@ -103,6 +103,11 @@ namespace ZenleNix.Tests
                 session.Click("rbBusinessOnly");
                 Assert.Equal(new[] { "03-03-2014", "04-03-2014", "TOTAL" }, session.LogbookRows.Select(r => r.Split('|')[0]));
                 Assert.StartsWith("TOTAL|||55.6|", session.LogbookRows[2]);
+                // A cleared cost comes back on the shown trips, with their TOTAL.
+                string[] strBusiness = session.LogbookRows;
+                session.Click("cbFO");
+                session.Click("cbFO");
+                Assert.Equal(strBusiness, session.LogbookRows);
                 session.Click("btnRestoreDefaults");
                 Assert.Equal(strAll, session.LogbookRows);
 
