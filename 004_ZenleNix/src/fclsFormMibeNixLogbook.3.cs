@@ -342,6 +342,8 @@ namespace ZenleNix
             else
             {
                 this.UseWaitCursor = false;
+                EnableMibeNixFormControls();
+                btnDownloadData.Text = "Download MibeNix Data";
                 toolStripLabelDeviceStatusDescription.Text = "MibeNix LOGGED DATA REQUEST CRC / NACK ERROR.";
                 // A null concatenated buffer is taken to mean the device memory is empty, not that
                 // a transfer error occurred.

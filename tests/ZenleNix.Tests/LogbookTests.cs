@@ -67,6 +67,8 @@ namespace ZenleNix.Tests
 
                 session.WaitUntil(() => session.Dialogs.Any(d => d.Contains("MibeNix contains no logged data in memory")), 30, "the message");
                 Assert.Equal("MibeNix CONTAINS NO LOGGED DATA IN MEMORY.", session.Status);
+                Assert.True(session.OnUI(() => session.Get<Button>("btnDownloadData").Enabled && session.Get<ToolStripMenuItem>("fileToolStripMenuItem").Enabled));
+                Assert.Equal("Download MibeNix Data", session.OnUI(() => session.Get<Button>("btnDownloadData").Text));
             }
         }
 
