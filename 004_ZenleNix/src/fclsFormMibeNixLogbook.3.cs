@@ -376,6 +376,11 @@ namespace ZenleNix
         //PROCEDURE TO HANDLE REBOOT.
         public void BDeviceHandler()
         {
+            // The device reboots after a load; a new search refills the combo boxes, as after an
+            // initial setup save, with its new version.
+            toolStripComboBoxInitialSetupInformation.Items.Clear();
+            toolStripComboBoxDeviceInformation.Items.Clear();
+            ChooseThreads((byte)ThreadProcessParameters.ConnectDeviceCOMPort);
         }
        
         //PROCEDURE TO HANDLE ADDRESS AUTOMATED UPDATE.

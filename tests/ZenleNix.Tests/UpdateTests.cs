@@ -32,11 +32,15 @@ namespace ZenleNix.Tests
             return byteFirmware;
         }
 
-        private static void CheckForUpdates(FormSession session)
+        /// <summary>The firmware check's result: the first such status after the click.</summary>
+        private static string CheckForUpdates(FormSession session)
         {
             DeviceTests.WaitConnected(session);
+            int intSeen = session.OnUI(() => session.StatusHistory.Count);
             session.Click("checkForUpdatesToolStripMenuItem");
-            session.WaitUntil(() => session.Status.StartsWith("DEVICE FIRMWARE") || session.Status.StartsWith("FIRMWARE FILE"), 60, "the firmware check");
+            string strResult = null;
+            session.WaitUntil(() => (strResult = session.StatusHistory.Skip(intSeen).FirstOrDefault(s => s.StartsWith("DEVICE FIRMWARE") || s.StartsWith("FIRMWARE FILE"))) != null, 60, "the firmware check");
+            return strResult;
         }
 
         [Fact]
@@ -48,18 +52,15 @@ namespace ZenleNix.Tests
             {
                 using (FormSession session = new FormSession(true))
                 {
-                    CheckForUpdates(session);
+                    Assert.Equal("DEVICE FIRMWARE UPDATED TO VERSION 101", CheckForUpdates(session));
 
-                    Assert.Equal("DEVICE FIRMWARE UPDATED TO VERSION 101", session.Status);
                     Assert.Contains("LOADING FIRMWARE 101: PACKET 2 OF 2", session.StatusHistory);
                     byte[] byteLoaded = File.ReadAllBytes(Path.Combine(strState, "firmware.bin"));
                     Assert.Equal(byteFirmware, byteLoaded.Take(1600));
                     Assert.All(byteLoaded.Skip(1600).Take(448), b => Assert.Equal(0xFF, b));
-                }
-                using (FormSession session = new FormSession(true))
-                {
-                    DeviceTests.WaitConnected(session);
-                    Assert.Equal("Firmware Version Number: 101", session.OnUI(() => session.Get<ToolStripComboBox>("toolStripComboBoxDeviceInformation").Items[1].ToString()));
+                    // The rebooted device is found again with its new version.
+                    session.WaitUntil(() => session.Get<ToolStripComboBox>("toolStripComboBoxDeviceInformation").Text == "Firmware Version Number: 101", 60, "the new version");
+                    Assert.Equal("DEVICE FIRMWARE VERSION 101 IS UP TO DATE", CheckForUpdates(session));
                 }
             }
         }
@@ -72,15 +73,13 @@ namespace ZenleNix.Tests
             using (StandIn.Device(out strState, DeviceTests.NoFile, "version.txt", "101"))
             using (FormSession session = new FormSession(true))
             {
-                CheckForUpdates(session);
-                Assert.Equal("DEVICE FIRMWARE VERSION 101 IS UP TO DATE", session.Status);
+                Assert.Equal("DEVICE FIRMWARE VERSION 101 IS UP TO DATE", CheckForUpdates(session));
             }
             File.Delete(HexFile);
             using (StandIn.Device(out strState, DeviceTests.NoFile))
             using (FormSession session = new FormSession(true))
             {
-                CheckForUpdates(session);
-                Assert.StartsWith("FIRMWARE FILE NOT FOUND: ", session.Status);
+                Assert.StartsWith("FIRMWARE FILE NOT FOUND: ", CheckForUpdates(session));
                 Assert.False(File.Exists(Path.Combine(strState, "firmware.bin")));
                 Assert.Equal("100", File.ReadAllText(Path.Combine(strState, "version.txt")).Trim());
             }
