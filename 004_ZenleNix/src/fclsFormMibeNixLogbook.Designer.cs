@@ -638,6 +638,7 @@ namespace ZenleNix
          // ColumnDate
          // 
          this.ColumnDate.DefaultCellStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
+         this.ColumnDate.DefaultCellStyle.ForeColor = System.Drawing.Color.Black;
          this.ColumnDate.HeaderText = "Date (dd-mm-yyyy)";
          this.ColumnDate.Name = "ColumnDate";
          this.ColumnDate.ReadOnly = true;
@@ -647,6 +648,7 @@ namespace ZenleNix
          // ColumnOpeningKms
          // 
          this.ColumnOpeningKms.DefaultCellStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
+         this.ColumnOpeningKms.DefaultCellStyle.ForeColor = System.Drawing.Color.Black;
          this.ColumnOpeningKms.HeaderText = "Opening Kms";
          this.ColumnOpeningKms.Name = "ColumnOpeningKms";
          this.ColumnOpeningKms.ReadOnly = true;
@@ -656,6 +658,7 @@ namespace ZenleNix
          // ColumnClosingKms
          // 
          this.ColumnClosingKms.DefaultCellStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
+         this.ColumnClosingKms.DefaultCellStyle.ForeColor = System.Drawing.Color.Black;
          this.ColumnClosingKms.HeaderText = "Closing Kms";
          this.ColumnClosingKms.Name = "ColumnClosingKms";
          this.ColumnClosingKms.ReadOnly = true;
@@ -665,6 +668,7 @@ namespace ZenleNix
          // ColumnTotalKms
          // 
          this.ColumnTotalKms.DefaultCellStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
+         this.ColumnTotalKms.DefaultCellStyle.ForeColor = System.Drawing.Color.Black;
          this.ColumnTotalKms.HeaderText = "Total Kms";
          this.ColumnTotalKms.Name = "ColumnTotalKms";
          this.ColumnTotalKms.ReadOnly = true;
@@ -674,6 +678,7 @@ namespace ZenleNix
          // ColumnPrivateKms
          // 
          this.ColumnPrivateKms.DefaultCellStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
+         this.ColumnPrivateKms.DefaultCellStyle.ForeColor = System.Drawing.Color.Black;
          this.ColumnPrivateKms.HeaderText = "Private Kms";
          this.ColumnPrivateKms.Name = "ColumnPrivateKms";
          this.ColumnPrivateKms.ReadOnly = true;
@@ -683,6 +688,7 @@ namespace ZenleNix
          // ColumnBusinessKms
          // 
          this.ColumnBusinessKms.DefaultCellStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
+         this.ColumnBusinessKms.DefaultCellStyle.ForeColor = System.Drawing.Color.Black;
          this.ColumnBusinessKms.HeaderText = "Business Kms";
          this.ColumnBusinessKms.Name = "ColumnBusinessKms";
          this.ColumnBusinessKms.ReadOnly = true;
@@ -693,6 +699,7 @@ namespace ZenleNix
          // 
          this.ColumnBusinessTravelDetails.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
          this.ColumnBusinessTravelDetails.DefaultCellStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
+         this.ColumnBusinessTravelDetails.DefaultCellStyle.ForeColor = System.Drawing.Color.Black;
          this.ColumnBusinessTravelDetails.HeaderText = "Business Travel Details";
          this.ColumnBusinessTravelDetails.MinimumWidth = 150;
          this.ColumnBusinessTravelDetails.Name = "ColumnBusinessTravelDetails";
@@ -701,6 +708,7 @@ namespace ZenleNix
          // ColumnActualFuelOilCosts
          // 
          this.ColumnActualFuelOilCosts.DefaultCellStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
+         this.ColumnActualFuelOilCosts.DefaultCellStyle.ForeColor = System.Drawing.Color.Black;
          this.ColumnActualFuelOilCosts.HeaderText = "Actual Fuel And Oil Costs (R)";
          this.ColumnActualFuelOilCosts.Name = "ColumnActualFuelOilCosts";
          this.ColumnActualFuelOilCosts.ReadOnly = true;
@@ -710,6 +718,7 @@ namespace ZenleNix
          // ColumnActualRepairsMaintenanceCosts
          // 
          this.ColumnActualRepairsMaintenanceCosts.DefaultCellStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
+         this.ColumnActualRepairsMaintenanceCosts.DefaultCellStyle.ForeColor = System.Drawing.Color.Black;
          this.ColumnActualRepairsMaintenanceCosts.HeaderText = "Actual Repairs And Maintenance Costs (R)";
          this.ColumnActualRepairsMaintenanceCosts.Name = "ColumnActualRepairsMaintenanceCosts";
          this.ColumnActualRepairsMaintenanceCosts.ReadOnly = true;
