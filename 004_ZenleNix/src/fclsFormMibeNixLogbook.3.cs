@@ -207,7 +207,8 @@ namespace ZenleNix
                     CoordinateDataGridView.Rows.Add(strStartEndCoordinateBuffer[intenum]);    
                 }
                 
-                //remove the rows whose travel details hold no coordinates from the logbookdatagridview.
+                //remove the rows whose travel details hold no coordinates from the logbookdatagridview
+                //and from its unfiltered copy, which the download filled row for row.
                 for (int deletecount = 0; deletecount < LogbookDataGridView.Rows.Count; deletecount++)
                 {
                     string strCoordinateResult = LogbookDataGridView.Rows[deletecount].Cells[6].Value.ToString();
@@ -216,6 +217,7 @@ namespace ZenleNix
                     if (!strCoordinateResult.Contains("S"))
                     {
                         LogbookDataGridView.Rows.Remove(LogbookDataGridView.Rows[deletecount]);
+                        LogbookDefaultDataGridView.Rows.RemoveAt(deletecount);
                         deletecount--;
                     }
                     

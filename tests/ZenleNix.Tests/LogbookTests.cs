@@ -13,7 +13,7 @@ namespace ZenleNix.Tests
     {
         private const string FirstTrip = "03-03-2014|045230|45,233.2|3.2|0.0|3.2|33 55.13166' S;018 25.39800' E to 33 54.22200' S;018 25.25400' E|2.61|1.34";
 
-        private static void Download(FormSession session)
+        internal static void Download(FormSession session)
         {
             DeviceTests.WaitConnected(session);
             session.Click("btnDownloadData");
@@ -138,6 +138,7 @@ namespace ZenleNix.Tests
                 session.Click("btnAuotmatedUpdate");
                 Assert.Contains(session.Dialogs, d => d.Contains("The logbook contains no downloaded data"));
                 Download(session);
+                string[] strDownloaded = session.LogbookRows;
 
                 session.Click("btnAuotmatedUpdate");
 
@@ -150,6 +151,13 @@ namespace ZenleNix.Tests
                 Assert.Contains("ADDRESS LOOKUP RETRY 3 OF 3", session.StatusHistory);
                 Assert.Contains("ADDRESSES FOUND FOR TRIP 6", session.StatusHistory);
                 Assert.Equal("LOGBOOK ADDRESS UPDATE COMPLETE.", session.Status);
+
+                // A filter's restore brings back the downloaded trips only, without the blank record.
+                CheckedListBox settings = session.Get<CheckedListBox>("checkedListBoxSettings");
+                session.OnUI(() => { settings.SelectedIndex = 0; settings.SetItemChecked(0, true); });
+                session.OnUI(() => settings.SetItemChecked(0, false));
+                Assert.Equal("DEFAULT DETAILS RESTORED", session.Status);
+                Assert.Equal(strDownloaded, session.LogbookRows);
             }
             File.Delete(strPlaces);
         }
