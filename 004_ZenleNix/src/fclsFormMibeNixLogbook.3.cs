@@ -539,6 +539,7 @@ namespace ZenleNix
                 if (strBusinessTravelDetails == "Device Connect")
                 {
                     toolStripLabelDeviceStatusDescription.Text = strFeedbackMessage;
+                    toolStripProgressBarStatus.Maximum = 100;
                     toolStripProgressBarStatus.Value = intProgressValue;
                 }
 
@@ -923,6 +924,7 @@ namespace ZenleNix
             strBootloadHexFilePath = strDevicePathDirectories[6] + "\\MibeNixFirmware" + strLatestBootloadVersion + ".hex";
             string strFeedback;
             int intImageLength = 0;
+            bool bLoaded = false;
             try
             {
                 if (string.CompareOrdinal(strBootloadVersionDevice, strLatestBootloadVersion) >= 0)
@@ -960,7 +962,7 @@ namespace ZenleNix
                     byte[] byteStartCmd = CommandFrame(14);
                     System.Text.Encoding.ASCII.GetBytes(strLatestBootloadVersion, 0, 3, byteStartCmd, 4);
                     SetFrameCRC(byteStartCmd, 131);
-                    bool bLoaded = SendToDevice(byteStartCmd, 135) && byteReceiveBuffer[1] == 4;
+                    bLoaded = SendToDevice(byteStartCmd, 135) && byteReceiveBuffer[1] == 4;
                     int intPackets = (intImageLength + 1023) / 1024;
                     for (int intPacket = 1; bLoaded && intPacket <= intPackets; intPacket++)
                     {
@@ -982,9 +984,11 @@ namespace ZenleNix
             catch (Exception ex)
             {
                 strFeedback = "DEVICE FIRMWARE UPDATE FAILED: " + ex.Message;
+                bLoaded = false;
             }
             this.Invoke(new UpdateDeviceStatusFeedbackHandler(UpdateDeviceStatusFeedback), new object[] { strFeedback, 100, "Device Connect" });
-            BootloadDeviceComplete();
+            // Only a load the device acknowledged reboots it.
+            if (bLoaded) BootloadDeviceComplete();
         }
 
         /// <summary>

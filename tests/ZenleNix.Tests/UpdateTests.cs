@@ -73,7 +73,15 @@ namespace ZenleNix.Tests
             using (StandIn.Device(out strState, DeviceTests.NoFile, "version.txt", "101"))
             using (FormSession session = new FormSession(true))
             {
+                // After a download, whose progress bar counted packets.
+                LogbookTests.Download(session);
+                int intSeen = session.OnUI(() => session.StatusHistory.Count);
                 Assert.Equal("DEVICE FIRMWARE VERSION 101 IS UP TO DATE", CheckForUpdates(session));
+                System.Threading.Thread.Sleep(3000);
+                // The result fills the bar; a failed Value would end the program outside the test host.
+                Assert.Equal(100, session.OnUI(() => session.Get<ToolStripProgressBar>("toolStripProgressBarStatus").Value));
+                Assert.False(session.Closed);
+                Assert.DoesNotContain(session.OnUI(() => session.StatusHistory.Skip(intSeen).ToArray()), s => s.StartsWith("SEARCHING FOR MibeNix"));
             }
             File.Delete(HexFile);
             using (StandIn.Device(out strState, DeviceTests.NoFile))
