@@ -83,8 +83,8 @@ namespace ZenleNix
                                 dTotalDistance += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[3].Value);
                                 dTotalDrivingHours += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[4].Value);
                                 dTotalDrivingSpeed += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[5].Value);
-                                dTotalFuelOilCosts += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[7].Value);
-                                dTotalReapairsMaintCosts += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[8].Value);
+                                dTotalFuelOilCosts += LogbookDataGridView.Rows[i].Cells[7].Value.ToString() == "" ? 0 : Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[7].Value);
+                                dTotalReapairsMaintCosts += LogbookDataGridView.Rows[i].Cells[8].Value.ToString() == "" ? 0 : Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[8].Value);
                                 LogbookDataGridView.Rows[i].HeaderCell.Value = iRowSeq.ToString();
                             }
                             else
@@ -92,8 +92,8 @@ namespace ZenleNix
                                 dTotalDistance += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[3].Value);
                                 dTotalDrivingHours += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[4].Value);
                                 dTotalDrivingSpeed += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[5].Value);
-                                dTotalFuelOilCosts += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[7].Value);
-                                dTotalReapairsMaintCosts += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[8].Value);
+                                dTotalFuelOilCosts += LogbookDataGridView.Rows[i].Cells[7].Value.ToString() == "" ? 0 : Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[7].Value);
+                                dTotalReapairsMaintCosts += LogbookDataGridView.Rows[i].Cells[8].Value.ToString() == "" ? 0 : Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[8].Value);
                                 LogbookDataGridView.Rows[i].HeaderCell.Value = iRowSeq.ToString();
                                 iRowSeq++;
                             }
@@ -167,8 +167,8 @@ namespace ZenleNix
                                 dTotalDistance += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[3].Value);
                                 dTotalDrivingHours += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[4].Value);
                                 dTotalDrivingSpeed += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[5].Value);
-                                dTotalFuelOilCosts += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[7].Value);
-                                dTotalReapairsMaintCosts += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[8].Value);
+                                dTotalFuelOilCosts += LogbookDataGridView.Rows[i].Cells[7].Value.ToString() == "" ? 0 : Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[7].Value);
+                                dTotalReapairsMaintCosts += LogbookDataGridView.Rows[i].Cells[8].Value.ToString() == "" ? 0 : Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[8].Value);
                                 
                                 LogbookDataGridView.Rows[i].HeaderCell.Value = iRowSeq.ToString();
                             }
@@ -177,8 +177,8 @@ namespace ZenleNix
                                 dTotalDistance += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[3].Value);
                                 dTotalDrivingHours += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[4].Value);
                                 dTotalDrivingSpeed += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[5].Value);
-                                dTotalFuelOilCosts += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[7].Value);
-                                dTotalReapairsMaintCosts += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[8].Value);
+                                dTotalFuelOilCosts += LogbookDataGridView.Rows[i].Cells[7].Value.ToString() == "" ? 0 : Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[7].Value);
+                                dTotalReapairsMaintCosts += LogbookDataGridView.Rows[i].Cells[8].Value.ToString() == "" ? 0 : Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[8].Value);
                                 
                                 LogbookDataGridView.Rows[i].HeaderCell.Value = iRowSeq.ToString();
                                 iRowSeq++;

@@ -168,8 +168,8 @@ namespace ZenleNix
 
                         for (int i = 0; i < LogbookDataGridView.Rows.Count; i++)
                         {                            
-                            // When only one row is left, its odometer cells are converted directly
-                            // with no empty-string check. The row also gets header "1" without
+                            // When only one row is left, an empty odometer cell counts as zero as
+                            // below. The row also gets header "1" without
                             // sequence being advanced, which is harmless because no further rows
                             // follow.
                             if (LogbookDataGridView.Rows.Count == 1)
@@ -177,8 +177,8 @@ namespace ZenleNix
                                 sumDistanceKM += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[3].Value);
                                 sumDistanceMiles += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[4].Value);
                                 sumCostAmount += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[5].Value);
-                                sumStartOdoReading += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[7].Value);
-                                sumEndOdoReading += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[8].Value);                                
+                                sumStartOdoReading += LogbookDataGridView.Rows[i].Cells[7].Value.ToString() == "" ? 0 : System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[7].Value);
+                                sumEndOdoReading += LogbookDataGridView.Rows[i].Cells[8].Value.ToString() == "" ? 0 : System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[8].Value);
                                 LogbookDataGridView.Rows[i].HeaderCell.Value = sequence.ToString();
                             }
                             else
@@ -495,15 +495,15 @@ namespace ZenleNix
 
                         for (int i = 0; i < LogbookDataGridView.Rows.Count; i++)
                         {
-                            // The same single-row path as the business filter: the odometer cells
-                            // are converted without a check for empty text.
+                            // The same single-row path as the business filter: an empty odometer
+                            // cell counts as zero.
                             if (LogbookDataGridView.Rows.Count == 1)
                             {          
                                 sumDistanceKM += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[3].Value);
                                 sumDistanceMiles += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[4].Value);
                                 sumCostAmount += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[5].Value);
-                                sumStartOdoReading += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[7].Value);
-                                sumEndOdoReading += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[8].Value);
+                                sumStartOdoReading += LogbookDataGridView.Rows[i].Cells[7].Value.ToString() == "" ? 0 : System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[7].Value);
+                                sumEndOdoReading += LogbookDataGridView.Rows[i].Cells[8].Value.ToString() == "" ? 0 : System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[8].Value);
                                 LogbookDataGridView.Rows[i].HeaderCell.Value = sequence.ToString();
                             }
                             else

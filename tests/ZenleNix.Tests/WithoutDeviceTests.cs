@@ -125,6 +125,16 @@ namespace ZenleNix.Tests
                 session.Click("cbFO");
                 Assert.All(session.LogbookRows.Take(3), r => Assert.Equal("", r.Split('|')[7]));
                 Assert.Equal("ACTUAL FUEL AND OIL COSTS CLEARED", session.Status);
+                // The trips a filter leaves, one or more, have no fuel and oil cost to add.
+                session.Click("rbPrivateOnly");
+                Assert.Equal(new[] { "03-03-2014", "TOTAL" }, session.LogbookRows.Select(r => r.Split('|')[0]));
+                session.Click("btnRestoreDefaults");
+                session.Click("cbFO");
+                Assert.Equal(strAll, session.LogbookRows);
+                session.Click("cbFO");
+                session.OnUI(() => { settings.SelectedIndex = 0; settings.SetItemChecked(0, true); });
+                Assert.Equal(3, session.LogbookRows.Length);
+                session.OnUI(() => settings.SetItemChecked(0, false));
                 session.Click("cbFO");
                 Assert.Equal(strAll, session.LogbookRows);
 
