@@ -278,7 +278,7 @@ namespace ZenleNix
                 webBrowserGoogleMapsStartLocation.Visible = true;
                 webBrowserGoogleMapsEndLocation.Visible = true;
 
-                strGPSCoordinates = strarrayStartEndCoordinatesResult[0];
+                strGPSCoordinates = strarrayStartEndCoordinatesResult[1];
                 strGPSCoordinates1 = strGPSCoordinates;
                 while (strGPSCoordinates1.Contains(charSpace))
                 {

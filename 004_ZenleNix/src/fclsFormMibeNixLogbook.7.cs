@@ -135,13 +135,13 @@ namespace ZenleNix
                             {
                                 break;
                             }
-                            column = cell.Value.ToString();
+                            column = Convert.ToString(cell.Value);
                             while (column.Contains(RemoveChar))
                             {
                                 position = column.IndexOf(RemoveChar);
                                 removed = column.Remove(position, 1);
                                 column = removed;
-                                if (!row.Contains(RemoveChar))
+                                if (!column.Contains(RemoveChar))
                                 {
                                     break;
                                 }
@@ -160,7 +160,7 @@ namespace ZenleNix
                 }
 
             }
-            if (LogbookDataGridView.RowCount == 0) { strRowCount = LogbookDataGridView.RowCount.ToString(); }
+            strRowCount = LogbookDataGridView.RowCount.ToString();
             return strRowCount;
         }
 
@@ -472,7 +472,7 @@ namespace ZenleNix
             // GPS header POS_array0, ..., POS_array9 contains GPS data bytes
             try
             {
-                for (int i = 0; i < arrayStartEndCoordinateList.Count; i++)
+                for (int i = 0; i < strarrayTempStartEndCoordinates.Length; i++)
                 {
                     if (condition) { break; }
                     for (int j = 0; j < strFix.Length; j++)
@@ -585,7 +585,7 @@ namespace ZenleNix
             // GPS header POS_array0, ..., POS_array9 contains GPS data bytes
             try
             {
-                for (int i = 0; i < arrayLookupTableStartEndCoordinateList.Count; i++)
+                for (int i = 0; i < strarrayTempLookupTableStartEndCoordinates.Length; i++)
                 {
                     if (condition) { break; }
                     for (int j = 0; j < strFix.Length; j++)
@@ -789,7 +789,7 @@ namespace ZenleNix
             width4 = (this.Size.Width / 2) - 15;
             height4 = this.Size.Height - statusStripNetworkName.Size.Height - menuStripMainMenu.Size.Height - toolStripStatusToolBar.Size.Height - toolStrip1.Size.Height - tabControl1.ItemSize.Height - 52;           
             this.gbGoogleMapsEndLocation.Size = new System.Drawing.Size(width4, height4);
-            this.gbGoogleMapsEndLocation.Location = new System.Drawing.Point(this.Size.Width / 2 - 10);
+            this.gbGoogleMapsEndLocation.Location = new System.Drawing.Point(this.Size.Width / 2 - 10, gbGoogleMapsEndLocation.Location.Y);
             gbEnterInitialSetupInfo.Location = new System.Drawing.Point((tabControl1.Size.Width / 2) - (gbEnterInitialSetupInfo.Size.Width / 2), (tabControl1.Size.Height / 2) - (gbEnterInitialSetupInfo.Size.Height / 2));
             gbEnterInitialSetupInfo.Visible = true;
         }
