@@ -174,6 +174,7 @@ namespace ZenleNix
 			// Searches the whole tree below the program folder. Throws DirectoryNotFoundException
 			// if that folder does not exist.
 			strarrayiniFiles = Directory.GetFiles(strEnvironmentApplicationFolder, "*.ini", SearchOption.AllDirectories);
+			intItemCount = 0;
             foreach (var Device in strarrayiniFiles)
             {
 				// "DeviceConfiguration.ini"

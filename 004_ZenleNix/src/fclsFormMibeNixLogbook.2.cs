@@ -25,7 +25,7 @@ namespace ZenleNix
             byte[] byteReceiveBufferResult, bool bDeviceNotConnected,
             string strDisplayRegNr, string strDisplayOdoReading,
             string strDisplayDate, string strDisplayVehicleMakeType,
-            string strDisplayVehicleValuestring, string strSWVersionNr,
+            string strDisplayVehicleValue, string strSWVersionNr,
             string strSerialNr, double dblTotalMemoryUsageUsed,
             double dblTotalMemoryCapacity, double dblPacketSize,
             double dblTotalkiloBytes, double dblTotalMemoryPercentageUsed,
@@ -100,7 +100,8 @@ namespace ZenleNix
                     //CONVERT PERCENTAGE USED TO LESSER VALUE <= 100% THAN INT TO BE USED FOR THE PROGRESSBAR.
                     lblMemoryPercentage.Text = dblTotalMemoryPercentageUsed.ToString("#0.0") + " %";
                     // The label keeps one decimal place while the bar gets a whole number, e.g.
-                    // 42.7 shows "42.7 %" and sets the bar to 42.
+                    // 42.7 shows "42.7 %" and sets the bar to 42; a whole number such as 50.0 sets it here.
+                    progressBarMemoryUsage.Value = (int)Math.Min(dblTotalMemoryPercentageUsed, 100);
                     if ((dblTotalMemoryPercentageUsed > 0) && (dblTotalMemoryPercentageUsed < 1))
                     {
                         progressBarMemoryUsage.Value = 0;

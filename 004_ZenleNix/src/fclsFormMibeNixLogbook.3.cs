@@ -546,6 +546,7 @@ namespace ZenleNix
                 if (strBusinessTravelDetails == "Address lookup failed")
                 {
                     toolStripLabelDeviceStatusDescription.Text = strFeedbackMessage;
+                    toolStripLabelDeviceStatusDescription.Owner.Refresh();
                     // Sleeps on the calling thread for 500 ms, so the failure text stays visible
                     // before the retry text replaces it.
                     System.Threading.Thread.Sleep(500);
@@ -775,6 +776,7 @@ namespace ZenleNix
         public bool SendToDevice(byte[] byteCommand, int intReplyLength)
         {
             Array.Clear(byteReceiveBuffer, 0, byteReceiveBuffer.Length);
+            intReadBufferCounter = 0;
             serialPortMibeNix.Write(byteCommand, 0, byteCommand.Length);
             for (int intWait = 0; intWait < 50; intWait++)
             {

@@ -779,6 +779,7 @@ namespace ZenleNix
 
             try
             {
+                intReadBufferCounter = 0;
                 serialPortMibeNix.Write(byteSendDayTimeEEPROMCmd, cmd_index, byteSendDayTimeEEPROMCmd.Length);
                 // The reply is read from byteReceiveBuffer after a fixed 500 ms wait. Nothing here
                 // checks that new bytes have arrived, so a late reply leaves the old buffer
@@ -953,6 +954,7 @@ namespace ZenleNix
 
             try
             {
+                intReadBufferCounter = 0;
                 serialPortMibeNix.Write(byteSendNightTimeEEPROMCmd, cmd_index, byteSendNightTimeEEPROMCmd.Length);
                 // The reply is read after a fixed 500 ms wait, with no check that new bytes
                 // arrived.

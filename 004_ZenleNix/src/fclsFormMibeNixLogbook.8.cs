@@ -1030,10 +1030,8 @@ namespace ZenleNix
         //*******************************************************
         private void serialPortMibeNix_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
-            // Every read starts at offset 0, so each event writes over the start of
-            // byteReceiveBuffer.
-            int intReadBufferCounter = 0;
-            // At most 1031 bytes are read per event; byteReceiveBuffer must be at least that long.
+            // A reply that arrives over several events is read on where the event before ended.
+            // At most 1031 bytes are read per reply; byteReceiveBuffer must be at least that long.
             int intReadBufferSize = 1031;
 
             // Only IOException is caught; any other exception is raised on the serial port's event
@@ -1044,8 +1042,8 @@ namespace ZenleNix
                 Thread.Sleep(200);
 
                 // Read returns when some bytes are available, so fewer than 1031 bytes may be
-                // copied, and the count it returns is not kept.
-                serialPortMibeNix.Read(byteReceiveBuffer, intReadBufferCounter, intReadBufferSize);	// Read data to an external byte array storage file.
+                // copied; the count it returns moves the offset on.
+                intReadBufferCounter += serialPortMibeNix.Read(byteReceiveBuffer, intReadBufferCounter, intReadBufferSize - intReadBufferCounter);	// Read data to an external byte array storage file.
 
                 // This blocks the serial event thread for 500 ms after each read, so further
                 // events are delayed.

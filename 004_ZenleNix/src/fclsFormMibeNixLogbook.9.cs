@@ -129,6 +129,7 @@ namespace ZenleNix
             {
                 // iLength is still 0 here, so the write starts at the beginning of the array and
                 // sends all of its bytes.
+                intReadBufferCounter = 0;
                 serialPortMibeNix.Write(byteSendLEDDayTimeBrightnessCmd, iLength, byteSendLEDDayTimeBrightnessCmd.Length);
                 // The pause lets the device's reply arrive before the check below; every movement
                 // of the track bar sends a separate command.
@@ -180,6 +181,8 @@ namespace ZenleNix
 
                 Close();
             }
+            // A failed write skips the reset in the try block.
+            this.UseWaitCursor = false;
         }
 
         /// <summary>
@@ -299,6 +302,7 @@ namespace ZenleNix
             {
                 // The whole nighttime command array is sent from offset 0, followed by a pause for
                 // the device's reply.
+                intReadBufferCounter = 0;
                 serialPortMibeNix.Write(byteSendLEDNightTimeBrightnessCmd, iLength, byteSendLEDNightTimeBrightnessCmd.Length);
                 System.Threading.Thread.Sleep(500);
 
@@ -345,6 +349,8 @@ namespace ZenleNix
 
                 Close();
             }
+            // A failed write skips the reset in the try block.
+            this.UseWaitCursor = false;
         }
 
         /// <summary>
@@ -355,7 +361,7 @@ namespace ZenleNix
         private void txtbInitialSetupRegNr_KeyPress(object sender, KeyPressEventArgs e)
         {
             if (e.KeyChar == '!' || e.KeyChar == '"' || e.KeyChar == '#' || e.KeyChar == '$' ||
-                                               e.KeyChar == '%' || e.KeyChar == '&' || e.KeyChar == '(' || e.KeyChar == ')' ||
+                                               e.KeyChar == '%' || e.KeyChar == '&' || e.KeyChar == '\'' || e.KeyChar == '(' || e.KeyChar == ')' ||
                                                e.KeyChar == '*' || e.KeyChar == '+' || e.KeyChar == ',' || e.KeyChar == '-' ||
                                                e.KeyChar == '.' || e.KeyChar == '/' || e.KeyChar == ':' || e.KeyChar == ';' ||
                                                e.KeyChar == '<' || e.KeyChar == '=' || e.KeyChar == '>' || e.KeyChar == '?' ||
@@ -374,7 +380,7 @@ namespace ZenleNix
         private void txtbInitialSetupOdoReading_KeyPress(object sender, KeyPressEventArgs e)
         {
             if (e.KeyChar == ' ' || e.KeyChar == '!' || e.KeyChar == '"' || e.KeyChar == '#' || e.KeyChar == '$' ||
-                                            e.KeyChar == '%' || e.KeyChar == '&' || e.KeyChar == '(' || e.KeyChar == ')' ||
+                                            e.KeyChar == '%' || e.KeyChar == '&' || e.KeyChar == '\'' || e.KeyChar == '(' || e.KeyChar == ')' ||
                                             e.KeyChar == '*' || e.KeyChar == '+' || e.KeyChar == ',' || e.KeyChar == '-' ||
                                             e.KeyChar == '.' || e.KeyChar == '/' || e.KeyChar == ':' || e.KeyChar == ';' ||
                                             e.KeyChar == '<' || e.KeyChar == '=' || e.KeyChar == '>' || e.KeyChar == '?' ||
@@ -406,7 +412,7 @@ namespace ZenleNix
         private void txtbInitialSetupDate_KeyPress(object sender, KeyPressEventArgs e)
         {
             if (e.KeyChar == ' ' || e.KeyChar == '!' || e.KeyChar == '"' || e.KeyChar == '#' || e.KeyChar == '$' ||
-                                            e.KeyChar == '%' || e.KeyChar == '&' || e.KeyChar == '(' || e.KeyChar == ')' ||
+                                            e.KeyChar == '%' || e.KeyChar == '&' || e.KeyChar == '\'' || e.KeyChar == '(' || e.KeyChar == ')' ||
                                             e.KeyChar == '*' || e.KeyChar == '+' || e.KeyChar == ',' || e.KeyChar == '-' ||
                                             e.KeyChar == '.' || e.KeyChar == ':' || e.KeyChar == ';' ||
                                             e.KeyChar == '<' || e.KeyChar == '=' || e.KeyChar == '>' || e.KeyChar == '?' ||
@@ -438,7 +444,7 @@ namespace ZenleNix
         private void txtbInitialSetupMakeType_KeyPress(object sender, KeyPressEventArgs e)
         {
             if (e.KeyChar == '!' || e.KeyChar == '"' || e.KeyChar == '#' || e.KeyChar == '$' ||
-                                            e.KeyChar == '%' || e.KeyChar == '&' || e.KeyChar == '(' || e.KeyChar == ')' ||
+                                            e.KeyChar == '%' || e.KeyChar == '&' || e.KeyChar == '\'' || e.KeyChar == '(' || e.KeyChar == ')' ||
                                             e.KeyChar == '*' || e.KeyChar == '+' || e.KeyChar == ',' || e.KeyChar == '-' ||
                                             e.KeyChar == '/' || e.KeyChar == ';' || e.KeyChar == '<' ||
                                             e.KeyChar == '=' || e.KeyChar == '>' || e.KeyChar == '?' ||
@@ -457,7 +463,7 @@ namespace ZenleNix
         private void txtbInitialSetupValue_KeyPress(object sender, KeyPressEventArgs e)
         {
             if (e.KeyChar == ' ' || e.KeyChar == '!' || e.KeyChar == '"' || e.KeyChar == '#' || e.KeyChar == '$' ||
-                                            e.KeyChar == '%' || e.KeyChar == '&' || e.KeyChar == '(' || e.KeyChar == ')' ||
+                                            e.KeyChar == '%' || e.KeyChar == '&' || e.KeyChar == '\'' || e.KeyChar == '(' || e.KeyChar == ')' ||
                                             e.KeyChar == '*' || e.KeyChar == '+' || e.KeyChar == ',' || e.KeyChar == '-' ||
                                             e.KeyChar == '.' || e.KeyChar == '/' || e.KeyChar == ':' || e.KeyChar == ';' ||
                                             e.KeyChar == '<' || e.KeyChar == '=' || e.KeyChar == '>' || e.KeyChar == '?' ||
@@ -569,6 +575,7 @@ namespace ZenleNix
                     this.UseWaitCursor = true;
 
                     // Transmit clear initial setup information command
+                    intReadBufferCounter = 0;
                     serialPortMibeNix.Write(byteSendClearInitialSetupInformationCmd, iLength, byteSendClearInitialSetupInformationCmd.Length);
                     System.Threading.Thread.Sleep(500);
 
@@ -584,6 +591,7 @@ namespace ZenleNix
                         bInitialSetupInformationACK = false;
 
                         // Transmit clear initial setup information command
+                        intReadBufferCounter = 0;
                         serialPortMibeNix.Write(byteSendClearInitialSetupInformationCmd, iLength, byteSendClearInitialSetupInformationCmd.Length);
                         System.Threading.Thread.Sleep(500);
 
@@ -615,6 +623,7 @@ namespace ZenleNix
                     if (bInitialSetupInformationACK == true)
                     {
                         // Transmit ping command
+                        intReadBufferCounter = 0;
                         serialPortMibeNix.Write(byteSendPingCmd, iLength, byteSendPingCmd.Length);
                         System.Threading.Thread.Sleep(500);
 
@@ -670,14 +679,18 @@ namespace ZenleNix
 
                         else
                         {
-                            // The wait cursor is reset here and on the success path. If the clear
-                            // is not acknowledged, neither branch runs and the cursor is left as
-                            // it is.
+                            // The wait cursor is reset here, on the success path and when the
+                            // clear is not acknowledged.
                             toolStripLabelDeviceStatusDescription.Text = "INITIAL SETUP INFORMATION DATA CLEAR UNSUCCESSFUL";
 
                             // Set the cursor as default arrow
                             this.UseWaitCursor = false;
                         }
+                    }
+                    else
+                    {
+                        toolStripLabelDeviceStatusDescription.Text = "INITIAL SETUP INFORMATION DATA CLEAR UNSUCCESSFUL";
+                        this.UseWaitCursor = false;
                     }
                 }   // try
                 

@@ -160,6 +160,8 @@ namespace ZenleNix
       //---------------------------------------------------------------------------------
       // One serial read: a 1031-byte logged data packet is the longest reply.
       public byte[] byteReceiveBuffer = new byte[1031];
+      // Where the next read goes on in byteReceiveBuffer; every command sent starts it at 0 again.
+      public int intReadBufferCounter;
       //---------------------------------------------------------------------------------
       // 135-byte command frames laid out as shared/PROTOCOL.md gives them.
       public byte[] byteSendPingCmd = CommandFrame(1);

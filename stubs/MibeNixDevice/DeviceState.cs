@@ -22,6 +22,8 @@ namespace MibeNixDevice
         private const string SerialFile = "serial.txt";
         private const string FirmwareFile = "firmware.bin";
         private const string LogbookFile = "logbook.txt";
+        private const string RefuseFile = "refuse.txt";
+        private const string SplitFile = "split.txt";
 
         private readonly string dir;
 
@@ -32,6 +34,8 @@ namespace MibeNixDevice
         public string Serial;
         public byte[] Memory = new byte[MemorySize];
         public int Used;
+        public List<int> Refused = new List<int>();
+        public int SplitPause;
 
         public DeviceState(string dir)
         {
@@ -72,6 +76,11 @@ namespace MibeNixDevice
             Serial = ReadFixedText(SerialFile, 10, "MN00000001");
             LoadLed();
             LoadLogbook();
+            if (File.Exists(Path.Combine(dir, RefuseFile)))
+                foreach (string code in File.ReadAllText(Path.Combine(dir, RefuseFile)).Split((char[])null, StringSplitOptions.RemoveEmptyEntries))
+                    Refused.Add(int.Parse(code, CultureInfo.InvariantCulture));
+            if (File.Exists(Path.Combine(dir, SplitFile)))
+                SplitPause = int.Parse(File.ReadAllText(Path.Combine(dir, SplitFile)).Trim(), CultureInfo.InvariantCulture);
         }
 
         public void ClearSetup()

@@ -14,6 +14,9 @@
 //   logbook.txt   logbook memory, one 60-character record per line (# comments and blank lines
 //                 skipped); used bytes = records * 60; missing = empty logbook
 //   firmware.bin  the last firmware image loaded (written by the end-firmware-load command)
+//   refuse.txt    command codes (whitespace-separated) that the device answers with a NACK
+//   split.txt     milliseconds the device pauses halfway through each reply longer than one
+//                 135-byte frame (ping, logged data); missing = no pause
 // Commands that change something (store/clear setup, format, set LED, end firmware load) save
 // the matching file straight away.
 using System;
@@ -165,7 +168,14 @@ namespace MibeNixDevice
 
         private static void Send(byte[] reply)
         {
-            output.Write(reply, 0, reply.Length);
+            int half = state.SplitPause > 0 && reply.Length > FrameLength ? reply.Length / 2 : 0;
+            if (half > 0)
+            {
+                output.Write(reply, 0, half);
+                output.Flush();
+                System.Threading.Thread.Sleep(state.SplitPause);
+            }
+            output.Write(reply, half, reply.Length - half);
             output.Flush();
         }
 
@@ -192,6 +202,12 @@ namespace MibeNixDevice
             if (frame[n - 1] != EndOfData)
                 Log(string.Format("code {0} ({1}): warning, last byte is {2}, not 3 (end of data)", code, Name(code), frame[n - 1]));
 
+            if (state.Refused.Contains(code))
+            {
+                Log(string.Format("code {0} ({1}): refused (refuse.txt) -> NACK", code, Name(code)));
+                SendReply(code, Nack);
+                return;
+            }
             if (code != CmdAckNext) nextPacket = 0;
 
             switch (code)

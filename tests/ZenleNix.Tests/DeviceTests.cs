@@ -28,7 +28,8 @@ namespace ZenleNix.Tests
         public void ConnectShowsTheDevicesSetupInformationMemoryAndLEDLevels()
         {
             string strState;
-            using (StandIn.Device(out strState, NoFile))
+            // The device sends its ping reply in two parts, a second apart.
+            using (StandIn.Device(out strState, NoFile, "split.txt", "1000"))
             using (FormSession session = new FormSession(true))
             {
                 WaitConnected(session);
@@ -124,6 +125,18 @@ namespace ZenleNix.Tests
                 Assert.All(File.ReadAllBytes(Path.Combine(strState, "setup.bin")), b => Assert.Equal(255, b));
                 Assert.Equal("tabPage2", session.OnUI(() => session.Get<TabControl>("tabControl1").SelectedTab.Name));
                 Assert.Equal("Registration Number: ", SetupItems(session)[0]);
+            }
+            // A device that refuses the clear twice keeps its setup, and the user is told.
+            using (StandIn.Device(out strState, NoFile, "refuse.txt", "6"))
+            using (FormSession session = new FormSession(true))
+            {
+                WaitConnected(session);
+                session.Answer("Clearing the device will delete", "OK");
+                session.Click("clearInitialSetupInfoMenuItem");
+
+                Assert.Equal("INITIAL SETUP INFORMATION DATA CLEAR UNSUCCESSFUL", session.Status);
+                Assert.False(session.OnUI(() => session.Form.UseWaitCursor));
+                Assert.Equal("Registration Number: CA123-456", SetupItems(session)[0]);
             }
         }
 
