@@ -8,12 +8,12 @@ DRIVER_FOLDERS = $(PROGRAM_FOLDER)/DeviceUSBDrivers/Driver64 $(PROGRAM_FOLDER)/D
 build:
 	dotnet build ZenleNix.sln -nologo -v q
 
-# The program folder: the ini files and the user manual of 004_ZenleNix, ConsoleAppMSIUpdates,
+# The program folder: the ini files and the user manual of ZenleNix, ConsoleAppMSIUpdates,
 # and the DPInst stand-in with its driver package in both driver folders.
 install: build
 	mkdir -p $(DRIVER_FOLDERS)
 	for folder in $(DRIVER_FOLDERS); do cp stubs/DPInst/bin/Debug/DPInst.exe stubs/DPInst/MibeNixUSB.inf $$folder/; done
-	cp 004_ZenleNix/ProgramFolder/* 003_ConsoleAppMSIUpdates/bin/Debug/ConsoleAppMSIUpdates.exe $(PROGRAM_FOLDER)/
+	cp ZenleNix/ProgramFolder/* ConsoleAppMSIUpdates/bin/Debug/ConsoleAppMSIUpdates.exe $(PROGRAM_FOLDER)/
 
 # Mono prints through CUPS: a PDF printer (Debian's printer-driver-cups-pdf) as the default.
 printer:
