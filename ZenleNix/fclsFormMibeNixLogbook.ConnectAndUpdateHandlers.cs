@@ -546,9 +546,7 @@ namespace ZenleNix
                     gbManualUpdate.Enabled = false;
                     lblISIConfiguredMessage.Text = "MibeNix Initial Setup Information is performed.";
 
-                    // The 8 is passed to ChooseThreads as given, with no meaning shown in this
-                    // method.
-                    ChooseThreads(8);
+                    ChooseThreads((byte)ThreadProcessParameters.FTP_PCApplicationUpdate);
                     
                 }//END OF INITIAL SETUP INFORMATION TEST.
                 else

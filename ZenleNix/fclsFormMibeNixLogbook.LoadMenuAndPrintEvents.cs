@@ -340,9 +340,9 @@ namespace ZenleNix
                 ConfigureGUIDeviceDisconnected();
                 UpdateRegNrDatabaseFile(strDisplayRegNr);
 
-                // Thread choice 8 starts the work for the disconnected case; the other branch
+                // The PC application update starts in the disconnected case; the other branch
                 // starts no thread here.
-                ChooseThreads(8);
+                ChooseThreads((byte)ThreadProcessParameters.FTP_PCApplicationUpdate);
             }
 
             //###################################
@@ -386,7 +386,7 @@ namespace ZenleNix
             // Establish the connection to the MibeNix serial port & download
             // the complete travel logbook.
             //###################################################################
-            ChooseThreads(3);
+            ChooseThreads((byte)ThreadProcessParameters.DownloadLoggedData);
         }
 
         #endregion
@@ -417,10 +417,10 @@ namespace ZenleNix
                 {
                     DisableMibeNixFormControls();
 
-                    // Thread choice 5 runs the format; the device status worker is started next
+                    // The format thread runs the format; the device status worker is started next
                     // only if it is not already running, since RunWorkerAsync throws while it is
                     // busy.
-                    ChooseThreads(5);
+                    ChooseThreads((byte)ThreadProcessParameters.FormatDevice);
 
                     if (!bwDeviceStatus.IsBusy) bwDeviceStatus.RunWorkerAsync();
 
@@ -885,8 +885,8 @@ namespace ZenleNix
                             byteReceiveBuffer[i] = 0xFF;
                         }
 
-                        // Thread choice 6 runs the firmware transfer into byteReceiveBuffer.
-                        ChooseThreads(6);
+                        // The bootload thread runs the firmware transfer into byteReceiveBuffer.
+                        ChooseThreads((byte)ThreadProcessParameters.BootloadDevice);
                         break;
                     }
                     else
@@ -997,8 +997,8 @@ namespace ZenleNix
                 // send thread.
                 toolStripProgressBarStatus.Value = 60;
 
-                // Thread choice 2 sends the initial setup command to the device flash.
-                ChooseThreads(2);
+                // The initial setup thread sends the initial setup command to the device flash.
+                ChooseThreads((byte)ThreadProcessParameters.InitialSetupInformation);
             }
             catch (Exception)
             {
@@ -1060,8 +1060,8 @@ namespace ZenleNix
         // ##################################################################################################
         private void timerRestartSearchThread_Tick(object sender, EventArgs e)
         {
-            // Thread choice 1 restarts the device search.
-            ChooseThreads(1);
+            // The connect thread restarts the device search.
+            ChooseThreads((byte)ThreadProcessParameters.ConnectDeviceCOMPort);
             // The timer is turned off after a single tick, so each enable gives only one retry.
             timerRestartSearchThread.Enabled = false;
         }

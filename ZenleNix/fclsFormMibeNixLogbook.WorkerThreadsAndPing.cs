@@ -498,7 +498,7 @@ namespace ZenleNix
             CoordinateDataGridView.Visible = false;
 
            //spawn another thread to ensure GUI load speed is increased when connected.
-           ChooseThreads(1);
+            ChooseThreads((byte)ThreadProcessParameters.ConnectDeviceCOMPort);
 
            // These are disabled after the thread is spawned and stay off until later handlers
            // enable them.
@@ -1034,7 +1034,7 @@ namespace ZenleNix
                     using (System.IO.Stream ftpStream = ftpResponse.GetResponseStream())
                     using (System.IO.FileStream fileStream = new System.IO.FileStream(strGetTempMSI_FileDirectory, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.Read))
                     {
-                        ChooseThreads(7);
+                        ChooseThreads((byte)ThreadProcessParameters.MonitorFTPDownload);
                         ftpStream.CopyTo(fileStream);
                     }
                     MonitorFTPDownloadThread.Join();
@@ -1077,7 +1077,7 @@ namespace ZenleNix
             {
                 toolStripLabelDeviceStatusDescription.Text = "INITIAL SETUP INFORMATION SAVED";
                 toolStripProgressBarStatus.Value = 100;
-                ChooseThreads(1);
+                ChooseThreads((byte)ThreadProcessParameters.ConnectDeviceCOMPort);
             }
             else
             {
