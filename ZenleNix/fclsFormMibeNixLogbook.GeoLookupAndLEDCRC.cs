@@ -590,7 +590,7 @@ namespace ZenleNix
             // For 131 bytes this gives 1048 bits, which fits the ushort loop counter. The byte
             // index j limits the input to 255 bytes.
             int numofbits = (Number_of_bytes * 8);// Convert number of bytes to number of bits.
-            ushort CRC_acc = (ushort)prev_crc;
+            ushort CRC_acc = prev_crc;
             ushort GENERATOR = 0x1021; // on the AVR, this was 0x8050 or x^15 + x^4 + 1, we're making 0x1021 to represent X^16 + x^12 + x^5 + 1, and we're ignoring the x^16, so this becomes 0x1021
             uint queue = 0;
 
@@ -700,7 +700,7 @@ namespace ZenleNix
             byte counter = 0;
             // For 131 bytes this gives 1048 bits. The byte index j limits the input to 255 bytes.
             int numofbits = (Number_of_bytes * 8);// Convert number of bytes to number of bits.
-            ushort CRC_acc = (ushort)prev_crc;
+            ushort CRC_acc = prev_crc;
             ushort GENERATOR = 0x1021; // on the AVR, this was 0x8050 or x^15 + x^4 + 1, we're making 0x1021 to represent X^16 + x^12 + x^5 + 1, and we're ignoring the x^16, so this becomes 0x1021
             uint queue = 0;
 
@@ -877,7 +877,7 @@ namespace ZenleNix
             byte counter = 0;
             // For 131 bytes this gives 1048 bits. The byte index j limits the input to 255 bytes.
             int numofbits = (Number_of_bytes * 8);// Convert number of bytes to number of bits.
-            ushort CRC_acc = (ushort)prev_crc;
+            ushort CRC_acc = prev_crc;
             ushort GENERATOR = 0x1021; // on the AVR, this was 0x8050 or x^15 + x^4 + 1, we're making 0x1021 to represent X^16 + x^12 + x^5 + 1, and we're ignoring the x^16, so this becomes 0x1021
             uint queue = 0;
 
@@ -1046,7 +1046,7 @@ namespace ZenleNix
             byte counter = 0;
             // For 131 bytes this gives 1048 bits. The byte index j limits the input to 255 bytes.
             int numofbits = (Number_of_bytes*8);// Convert number of bytes to number of bits.
-            ushort CRC_acc = (ushort)prev_crc;
+            ushort CRC_acc = prev_crc;
             ushort GENERATOR = 0x1021; // on the AVR, this was 0x8050 or x^15 + x^4 + 1, we're making 0x1021 to represent X^16 + x^12 + x^5 + 1, and we're ignoring the x^16, so this becomes 0x1021
             uint queue = 0;
 

@@ -489,7 +489,6 @@ namespace ZenleNix
         ==================================================================================*/
         public string[] DisplayTotalLogbookResults(string[] strarrayGTotalRowResults)
         {
-            strarrayGTotalRowResults = strarrayGTotalRowResults as string[];
             // The row's values are placed by column index. The DisplayIndex resets below then pin
             // the nine columns to their defined order, so the values line up with the headers even
             // if the columns were reordered. The grid must have at least nine columns.
@@ -510,7 +509,6 @@ namespace ZenleNix
         ==================================================================================*/
         public string[] DisplayDefaultTotalLogbookResults(string[] strarrayGTotalRowResults)
         {
-            strarrayGTotalRowResults = strarrayGTotalRowResults as string[];
             // This does the same as the logbook total, but for the default-values grid. The row is
             // added first, and then the nine columns are pinned to index order.
             LogbookDefaultDataGridView.Rows.Add(strarrayGTotalRowResults);
@@ -567,7 +565,6 @@ namespace ZenleNix
         ==================================================================================*/
         public void PopulateLoggedDataInDataGridView(string[] strarrayLoggedData)
         {
-            strarrayLoggedData = strarrayLoggedData as string[];
             // Each logged row is added and the column order is pinned again. The array is expected
             // to follow the grid's column order.
             LogbookDataGridView.Rows.Add(strarrayLoggedData);
@@ -587,7 +584,6 @@ namespace ZenleNix
         ==================================================================================*/
         public void PopulateDefaultLoggedDataInDataGridView(string[] strarrayLoggedData)
         {
-            strarrayLoggedData = strarrayLoggedData as string[];
             // Rows for the default-values grid are added the same way, and its nine columns are
             // pinned to index order.
             LogbookDefaultDataGridView.Rows.Add(strarrayLoggedData);
@@ -607,7 +603,6 @@ namespace ZenleNix
         ==================================================================================*/
         public void PopulateStartEndCoordinatesInDataGridView(string[] strarrayStartCoordinateData)
         {
-            strarrayStartCoordinateData = strarrayStartCoordinateData as string[];
             // The coordinate grid has four columns. The array fills them by index, and their
             // display order is reset to match.
             CoordinateAssignerDataGridView.Rows.Add(strarrayStartCoordinateData);

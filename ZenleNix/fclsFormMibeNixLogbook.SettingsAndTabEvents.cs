@@ -287,8 +287,7 @@ namespace ZenleNix
                             rowVal[6] = LogbookDefaultDataGridView.Rows[z].Cells[6].Value.ToString();
                             rowVal[7] = LogbookDefaultDataGridView.Rows[z].Cells[7].Value.ToString();
                             rowVal[8] = LogbookDefaultDataGridView.Rows[z].Cells[8].Value.ToString();
-                            string[] row = rowVal;
-                            LogbookDataGridView.Rows.Add(row); ;
+                            LogbookDataGridView.Rows.Add(rowVal);
                             // Display indexes are reset on every pass, which puts the columns back
                             // in their original order after any reordering by the user.
                             LogbookDataGridView.Columns[0].DisplayIndex = 0;
@@ -346,8 +345,7 @@ namespace ZenleNix
                             rowVal[6] = LogbookDefaultDataGridView.Rows[z].Cells[6].Value.ToString();
                             rowVal[7] = LogbookDefaultDataGridView.Rows[z].Cells[7].Value.ToString();
                             rowVal[8] = LogbookDefaultDataGridView.Rows[z].Cells[8].Value.ToString();
-                            string[] row = rowVal;
-                            LogbookDataGridView.Rows.Add(row); ;
+                            LogbookDataGridView.Rows.Add(rowVal);
                             LogbookDataGridView.Columns[0].DisplayIndex = 0;
                             LogbookDataGridView.Columns[1].DisplayIndex = 1;
                             LogbookDataGridView.Columns[2].DisplayIndex = 2;
