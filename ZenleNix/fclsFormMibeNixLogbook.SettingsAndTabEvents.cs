@@ -31,16 +31,16 @@ namespace ZenleNix
 
             // These are running sums over the rows left after filtering. They go into a new total
             // row, so the totals match the filtered view and not the whole logbook.
-            double dTotalDistance = 0, dTotalDrivingHours = 0, dTotalDrivingSpeed = 0,
+            double dTotalDistance = 0, dTotalPrivateKms = 0, dTotalBusinessKms = 0,
                 dTotalFuelOilCosts = 0, dTotalReapairsMaintCosts = 0;
 
             string strTotalDescription = "TOTAL";
-            string strTotalDriver = "";
-            string strTotalBusinessTravelKm = "";
+            string strTotalOpeningKms = "";
+            string strTotalClosingKms = "";
             string strTotalDistance = "";
-            string strTotalDrivingHours = "";
-            string strTotalDrivingSpeed = "";
-            string strTotalCost = "";
+            string strTotalPrivateKms = "";
+            string strTotalBusinessKms = "";
+            string strTotalBusinessTravelDetails = "";
             string strTotalFuelOilCosts = "";
             string strTotalReapairsMaintCosts = "";
 
@@ -81,8 +81,8 @@ namespace ZenleNix
                             if (LogbookDataGridView.Rows.Count == 1)
                             {
                                 dTotalDistance += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[3].Value);
-                                dTotalDrivingHours += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[4].Value);
-                                dTotalDrivingSpeed += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[5].Value);
+                                dTotalPrivateKms += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[4].Value);
+                                dTotalBusinessKms += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[5].Value);
                                 dTotalFuelOilCosts += LogbookDataGridView.Rows[i].Cells[7].Value.ToString() == "" ? 0 : Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[7].Value);
                                 dTotalReapairsMaintCosts += LogbookDataGridView.Rows[i].Cells[8].Value.ToString() == "" ? 0 : Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[8].Value);
                                 LogbookDataGridView.Rows[i].HeaderCell.Value = iRowSeq.ToString();
@@ -90,8 +90,8 @@ namespace ZenleNix
                             else
                             {
                                 dTotalDistance += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[3].Value);
-                                dTotalDrivingHours += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[4].Value);
-                                dTotalDrivingSpeed += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[5].Value);
+                                dTotalPrivateKms += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[4].Value);
+                                dTotalBusinessKms += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[5].Value);
                                 dTotalFuelOilCosts += LogbookDataGridView.Rows[i].Cells[7].Value.ToString() == "" ? 0 : Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[7].Value);
                                 dTotalReapairsMaintCosts += LogbookDataGridView.Rows[i].Cells[8].Value.ToString() == "" ? 0 : Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[8].Value);
                                 LogbookDataGridView.Rows[i].HeaderCell.Value = iRowSeq.ToString();
@@ -103,17 +103,17 @@ namespace ZenleNix
                         // with two, using group separators. For example, 12345.67 becomes
                         // "12,345.7" and 12345.678 becomes "12,345.68".
                         strTotalDistance = dTotalDistance.ToString("#,0.0");
-                        strTotalDrivingHours = dTotalDrivingHours.ToString("#,0.0");
-                        strTotalDrivingSpeed = dTotalDrivingSpeed.ToString("#,0.0");
+                        strTotalPrivateKms = dTotalPrivateKms.ToString("#,0.0");
+                        strTotalBusinessKms = dTotalBusinessKms.ToString("#,0.0");
                         strTotalFuelOilCosts = dTotalFuelOilCosts.ToString("#,0.00");
                         strTotalReapairsMaintCosts = dTotalReapairsMaintCosts.ToString("#,0.00");
 
                         // The array order must match the grid columns, because
                         // DisplayTotalLogbookResults receives it as one row. Columns 1, 2 and 6
                         // stay blank in the total row.
-                        string[] strTemp = new string[9]{strTotalDescription, strTotalDriver, 
-                        strTotalBusinessTravelKm, strTotalDistance, strTotalDrivingHours,
-                        strTotalDrivingSpeed,strTotalCost,strTotalFuelOilCosts,
+                        string[] strTemp = new string[9]{strTotalDescription, strTotalOpeningKms, 
+                        strTotalClosingKms, strTotalDistance, strTotalPrivateKms,
+                        strTotalBusinessKms,strTotalBusinessTravelDetails,strTotalFuelOilCosts,
                         strTotalReapairsMaintCosts};
                         DisplayTotalLogbookResults(strTemp);
                         // The last row is taken to be the total row that
@@ -165,8 +165,8 @@ namespace ZenleNix
                             if (LogbookDataGridView.Rows.Count == 1)
                             {
                                 dTotalDistance += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[3].Value);
-                                dTotalDrivingHours += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[4].Value);
-                                dTotalDrivingSpeed += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[5].Value);
+                                dTotalPrivateKms += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[4].Value);
+                                dTotalBusinessKms += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[5].Value);
                                 dTotalFuelOilCosts += LogbookDataGridView.Rows[i].Cells[7].Value.ToString() == "" ? 0 : Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[7].Value);
                                 dTotalReapairsMaintCosts += LogbookDataGridView.Rows[i].Cells[8].Value.ToString() == "" ? 0 : Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[8].Value);
                                 
@@ -175,8 +175,8 @@ namespace ZenleNix
                             else
                             {
                                 dTotalDistance += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[3].Value);
-                                dTotalDrivingHours += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[4].Value);
-                                dTotalDrivingSpeed += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[5].Value);
+                                dTotalPrivateKms += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[4].Value);
+                                dTotalBusinessKms += Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[5].Value);
                                 dTotalFuelOilCosts += LogbookDataGridView.Rows[i].Cells[7].Value.ToString() == "" ? 0 : Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[7].Value);
                                 dTotalReapairsMaintCosts += LogbookDataGridView.Rows[i].Cells[8].Value.ToString() == "" ? 0 : Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[8].Value);
                                 
@@ -188,14 +188,14 @@ namespace ZenleNix
                         // The formats are the same as in the business branch, so both views show
                         // totals the same way.
                         strTotalDistance = dTotalDistance.ToString("#,0.0");
-                        strTotalDrivingHours = dTotalDrivingHours.ToString("#,0.0");
-                        strTotalDrivingSpeed = dTotalDrivingSpeed.ToString("#,0.0");
+                        strTotalPrivateKms = dTotalPrivateKms.ToString("#,0.0");
+                        strTotalBusinessKms = dTotalBusinessKms.ToString("#,0.0");
                         strTotalFuelOilCosts = dTotalFuelOilCosts.ToString("#,0.00");
                         strTotalReapairsMaintCosts = dTotalReapairsMaintCosts.ToString("#,0.00");
 
-                        string[] strTemp = new string[9]{strTotalDescription, strTotalDriver, 
-                        strTotalBusinessTravelKm, strTotalDistance, strTotalDrivingHours,
-                        strTotalDrivingSpeed,strTotalCost,strTotalFuelOilCosts,
+                        string[] strTemp = new string[9]{strTotalDescription, strTotalOpeningKms, 
+                        strTotalClosingKms, strTotalDistance, strTotalPrivateKms,
+                        strTotalBusinessKms,strTotalBusinessTravelDetails,strTotalFuelOilCosts,
                         strTotalReapairsMaintCosts};
 
                         DisplayTotalLogbookResults(strTemp);

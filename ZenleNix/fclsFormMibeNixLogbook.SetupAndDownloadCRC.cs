@@ -87,7 +87,7 @@ namespace ZenleNix
             byte setupVehicleValue;
 
             ushort result;
-            ushort prev_crc = 0x0083; 
+            ushort numofbytes = 0x0083; 
             ushort prev_crc_SysSetup = 0x0000;
             ushort shiftedValue;
             byte shiftedValueOne =  0;
@@ -160,7 +160,7 @@ namespace ZenleNix
                 this.byteInitialSetupInformationCmd[intCount + 78] = setupVehicleValue;
             }
 
-            result = this.CalculateUserInitialSetupCRC(prev_crc, prev_crc_SysSetup);
+            result = this.CalculateUserInitialSetupCRC(numofbytes, prev_crc_SysSetup);
             // The CRC goes out high byte first. For example, a result of 0x1A2B puts 0x1A at [132]
             // and 0x2B at [133]. Byte [134] holds the end marker, so the frame is 135 bytes long.
             shiftedValue = result;
@@ -201,7 +201,7 @@ namespace ZenleNix
             // Each call runs the same bit-serial CRC over a different buffer: every data bit is
             // shifted into the right end of crc, and whenever the bit pushed out of the top was 1,
             // crc is XORed with 0x1021 after the shift. The first argument is the byte count and
-            // the second is the starting register, whatever the names say. This call covers 131
+            // the second is the starting register. This call covers 131
             // bytes (0x0083), taken from byteInitialSetupInformationCmd[1] through [131]. That
             // span includes the payload length, the two preset bytes at [2] and [3], and every
             // data field, so it must be computed only after all of them are written. It starts
@@ -329,7 +329,7 @@ namespace ZenleNix
         {
             ushort result;
             ushort shiftedValue;
-            ushort prev_crc = 0x0083; 
+            ushort numofbytes = 0x0083; 
             ushort prev_crc_InitialSetup = 0x0000;
 
             for (int intCounter = 0; intCounter < this.byteCRCBufferInitialSetupInfo.Length; intCounter++)
@@ -342,7 +342,7 @@ namespace ZenleNix
 
             // Covers 131 bytes starting from register 0, the same span and start that
             // StoreInitialSetupInformationCommand uses.
-            result = this.CalculateInitialSetupInfoCRC(prev_crc, prev_crc_InitialSetup);
+            result = this.CalculateInitialSetupInfoCRC(numofbytes, prev_crc_InitialSetup);
 
             shiftedValue = result;
             shiftedValue >>= 8;
@@ -486,7 +486,7 @@ namespace ZenleNix
         {
             ushort result;
             ushort shiftedValue;
-            ushort prev_crc = 0x0083; 
+            ushort numofbytes = 0x0083; 
             ushort prev_crc_ClearInitialSetup = 0x0000;
 
             for (int intCounter = 0; intCounter < this.byteCRCBufferInitialSetupInfo.Length; intCounter++)
@@ -496,7 +496,7 @@ namespace ZenleNix
                 this.byteCRCBufferInitialSetupInfo[intCounter] = this.byteSendClearInitialSetupInformationCmd[intCounter + 1];
             }
 
-            result = this.CalculateClearInitialSetupInfoCRC(prev_crc, prev_crc_ClearInitialSetup);
+            result = this.CalculateClearInitialSetupInfoCRC(numofbytes, prev_crc_ClearInitialSetup);
 
             shiftedValue = result;
             shiftedValue >>= 8;
@@ -874,7 +874,7 @@ namespace ZenleNix
             ushort crcSixCalcValue;
             ushort crcSevenCalcValue;
             ushort crcEightCalcValue;
-            ushort prev_crc = 0x0403; 
+            ushort numofbytes = 0x0403; 
             ushort prev_crc_DownloadData = 0x0000;
 
             // The device's CRC for the packet sits big-endian at [1028] and [1029], right after
@@ -939,35 +939,35 @@ namespace ZenleNix
             // The header is checked over 3 bytes starting from register 0. Every later block
             // passes in the previous block's result, so the final value is one CRC over [1]
             // through [1027].
-            prev_crc = 3;
+            numofbytes = 3;
             prev_crc_DownloadData = 0;
-            crcHeaderCalcValue = this.CalculateReqDataCRCHeader(prev_crc, prev_crc_DownloadData);
+            crcHeaderCalcValue = this.CalculateReqDataCRCHeader(numofbytes, prev_crc_DownloadData);
 
             // From here on, the byte count stays at 128 for all eight blocks.
-            prev_crc = 128;
+            numofbytes = 128;
             prev_crc_DownloadData = crcHeaderCalcValue;
-            crcOneCalcValue = this.CalculateReqDataCRCOne(prev_crc, prev_crc_DownloadData);
+            crcOneCalcValue = this.CalculateReqDataCRCOne(numofbytes, prev_crc_DownloadData);
 
             prev_crc_DownloadData = crcOneCalcValue;
-            crcTwoCalcValue = this.CalculateReqDataCRCTwo(prev_crc, prev_crc_DownloadData);
+            crcTwoCalcValue = this.CalculateReqDataCRCTwo(numofbytes, prev_crc_DownloadData);
 
             prev_crc_DownloadData = crcTwoCalcValue;
-            crcThreeCalcValue = this.CalculateReqDataCRCThree(prev_crc, prev_crc_DownloadData);
+            crcThreeCalcValue = this.CalculateReqDataCRCThree(numofbytes, prev_crc_DownloadData);
 
             prev_crc_DownloadData = crcThreeCalcValue;
-            crcFourCalcValue = this.CalculateReqDataCRCFour(prev_crc, prev_crc_DownloadData);
+            crcFourCalcValue = this.CalculateReqDataCRCFour(numofbytes, prev_crc_DownloadData);
 
             prev_crc_DownloadData = crcFourCalcValue;
-            crcFiveCalcValue = this.CalculateReqDataCRCFive(prev_crc, prev_crc_DownloadData);
+            crcFiveCalcValue = this.CalculateReqDataCRCFive(numofbytes, prev_crc_DownloadData);
 
             prev_crc_DownloadData = crcFiveCalcValue;
-            crcSixCalcValue = this.CalculateReqDataCRCSix(prev_crc, prev_crc_DownloadData);
+            crcSixCalcValue = this.CalculateReqDataCRCSix(numofbytes, prev_crc_DownloadData);
 
             prev_crc_DownloadData = crcSixCalcValue;
-            crcSevenCalcValue = this.CalculateReqDataCRCSeven(prev_crc, prev_crc_DownloadData);
+            crcSevenCalcValue = this.CalculateReqDataCRCSeven(numofbytes, prev_crc_DownloadData);
 
             prev_crc_DownloadData = crcSevenCalcValue;
-            crcEightCalcValue = this.CalculateReqDataCRCEight(prev_crc, prev_crc_DownloadData);
+            crcEightCalcValue = this.CalculateReqDataCRCEight(numofbytes, prev_crc_DownloadData);
             // Only the final chained value is compared. A bad byte anywhere in the header or in
             // any block changes that value, and the result is reported as a failure.
             if (crcEightCalcValue == packetNrCrcValue)

@@ -117,20 +117,20 @@ namespace ZenleNix
             string business = "";
             int sequence = 1;
             double sumDistanceKM = 0;
-            double sumDistanceMiles = 0;
-            double sumCostAmount = 0;
-            double sumStartOdoReading = 0;
-            double sumEndOdoReading = 0;
+            double sumPrivateKms = 0;
+            double sumBusinessKms = 0;
+            double sumFuelOilCosts = 0;
+            double sumRepairsMaintenanceCosts = 0;
 
             string strSequence = "TOTAL";
             string strNA = "";
             string strEmptyField = "";
             string strSumDistanceKM = "";
-            string strSumDistanceMiles = "";
-            string strSumCostAmount = "";
+            string strSumPrivateKms = "";
+            string strSumBusinessKms = "";
             string strEmpty1 = "";
-            string strsumStartOdoReading = "";
-            string strsumEndOdoReading = "";
+            string strSumFuelOilCosts = "";
+            string strSumRepairsMaintenanceCosts = "";
             btnRestoreDefaults.Text = "Restore Default Data";
             try
             {
@@ -150,7 +150,7 @@ namespace ZenleNix
                         for (int n = 0; n < LogbookDataGridView.Rows.Count; n++)
                         {
                             // The business filter reads column 5, which is also summed below as
-                            // the cost amount. Value.ToString() throws if the cell holds null, and
+                            // the business kilometres. Value.ToString() throws if the cell holds null, and
                             // the catch below rethrows it.
                             business = LogbookDataGridView.Rows[n].Cells[5].Value.ToString();
 
@@ -168,42 +168,42 @@ namespace ZenleNix
 
                         for (int i = 0; i < LogbookDataGridView.Rows.Count; i++)
                         {                            
-                            // When only one row is left, an empty odometer cell counts as zero as
+                            // When only one row is left, an empty cost cell counts as zero as
                             // below. The row also gets header "1" without
                             // sequence being advanced, which is harmless because no further rows
                             // follow.
                             if (LogbookDataGridView.Rows.Count == 1)
                             {
                                 sumDistanceKM += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[3].Value);
-                                sumDistanceMiles += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[4].Value);
-                                sumCostAmount += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[5].Value);
-                                sumStartOdoReading += LogbookDataGridView.Rows[i].Cells[7].Value.ToString() == "" ? 0 : System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[7].Value);
-                                sumEndOdoReading += LogbookDataGridView.Rows[i].Cells[8].Value.ToString() == "" ? 0 : System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[8].Value);
+                                sumPrivateKms += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[4].Value);
+                                sumBusinessKms += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[5].Value);
+                                sumFuelOilCosts += LogbookDataGridView.Rows[i].Cells[7].Value.ToString() == "" ? 0 : System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[7].Value);
+                                sumRepairsMaintenanceCosts += LogbookDataGridView.Rows[i].Cells[8].Value.ToString() == "" ? 0 : System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[8].Value);
                                 LogbookDataGridView.Rows[i].HeaderCell.Value = sequence.ToString();
                             }
                             else
                             {
                                 sumDistanceKM += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[3].Value);
-                                sumDistanceMiles += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[4].Value);
-                                sumCostAmount += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[5].Value);
-                                // An empty odometer cell counts as zero here, so rows with no
-                                // readings still add their distance and cost. Converting ""
+                                sumPrivateKms += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[4].Value);
+                                sumBusinessKms += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[5].Value);
+                                // An empty cost cell counts as zero here, so rows with no
+                                // costs still add their distance. Converting ""
                                 // directly would throw a FormatException.
                                 if (LogbookDataGridView.Rows[i].Cells[7].Value.ToString() == "")
                                 {
-                                    sumStartOdoReading += 0;
+                                    sumFuelOilCosts += 0;
                                 }
                                 else
                                 {
-                                    sumStartOdoReading += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[7].Value);
+                                    sumFuelOilCosts += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[7].Value);
                                 }
                                 if (LogbookDataGridView.Rows[i].Cells[8].Value.ToString() == "")
                                 {
-                                    sumEndOdoReading += 0;
+                                    sumRepairsMaintenanceCosts += 0;
                                 }
                                 else
                                 {
-                                    sumEndOdoReading += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[8].Value);                                
+                                    sumRepairsMaintenanceCosts += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[8].Value);                                
                                 }
                                 LogbookDataGridView.Rows[i].HeaderCell.Value = sequence.ToString();
                                 sequence++;
@@ -212,33 +212,33 @@ namespace ZenleNix
 
                         // Totals keep one decimal with thousands grouping, using the current
                         // culture's separators; for example 12345.67 becomes "12,345.7" under an
-                        // English culture. The odometer totals below use two decimals.
+                        // English culture. The cost totals below use two decimals.
                         strSumDistanceKM = sumDistanceKM.ToString("#,0.0");
-                        strSumDistanceMiles = sumDistanceMiles.ToString("#,0.0");
-                        strSumCostAmount = sumCostAmount.ToString("#,0.0");
-                        // A zero odometer sum is shown as a blank cell instead of "0.00", matching
-                        // rows that have no readings.
-                        if (sumStartOdoReading == 0)
+                        strSumPrivateKms = sumPrivateKms.ToString("#,0.0");
+                        strSumBusinessKms = sumBusinessKms.ToString("#,0.0");
+                        // A zero cost sum is shown as a blank cell instead of "0.00", matching
+                        // rows that have no costs.
+                        if (sumFuelOilCosts == 0)
                         {
-                            strsumStartOdoReading = "";
+                            strSumFuelOilCosts = "";
                         }
                         else
                         {
-                            strsumStartOdoReading = sumStartOdoReading.ToString("#,0.00");
+                            strSumFuelOilCosts = sumFuelOilCosts.ToString("#,0.00");
                         }
 
-                        if (sumEndOdoReading == 0)
+                        if (sumRepairsMaintenanceCosts == 0)
                         {
-                            strsumEndOdoReading = "";
+                            strSumRepairsMaintenanceCosts = "";
                         }
                         else
                         {
-                            strsumEndOdoReading = sumEndOdoReading.ToString("#,0.00");
+                            strSumRepairsMaintenanceCosts = sumRepairsMaintenanceCosts.ToString("#,0.00");
                         }                        
 
                         // The nine entries match the nine grid columns 0 to 8. Summed values sit
                         // at indexes 3, 4, 5, 7 and 8, the same columns that are read above.
-                        String[] logbookResultsTotal = { strSequence, strNA, strEmptyField, strSumDistanceKM, strSumDistanceMiles, strSumCostAmount, strEmpty1, strsumStartOdoReading, strsumEndOdoReading };
+                        String[] logbookResultsTotal = { strSequence, strNA, strEmptyField, strSumDistanceKM, strSumPrivateKms, strSumBusinessKms, strEmpty1, strSumFuelOilCosts, strSumRepairsMaintenanceCosts };
                         // The totals row must be appended before the styling below, because that
                         // styling treats the last row as the TOTAL row.
                         this.DisplayTotalLogbookResults(logbookResultsTotal); //THIS METHOD WAS ADDED AFTER CALCN OF TOTALS DISPLAYED.
@@ -443,23 +443,23 @@ namespace ZenleNix
         private void rbPrivateOnly_CheckedChanged(object sender, EventArgs e)
         {
             int rc = LogbookDataGridView.Rows.Count;            
-            string business = "";
+            string privateKms = "";
             int sequence = 1;
             double sumDistanceKM = 0;
-            double sumDistanceMiles = 0;
-            double sumCostAmount = 0;
-            double sumStartOdoReading = 0;
-            double sumEndOdoReading = 0;
+            double sumPrivateKms = 0;
+            double sumBusinessKms = 0;
+            double sumFuelOilCosts = 0;
+            double sumRepairsMaintenanceCosts = 0;
             string strSequence = "TOTAL";
             string strNA = "";
             string strEmptyField = "";
             string strSumDistanceKM = "";
-            string strSumDistanceMiles = "";
-            string strSumCostAmount = "";
+            string strSumPrivateKms = "";
+            string strSumBusinessKms = "";
             string strEmpty1 = "";
             
-            string strsumStartOdoReading = "";
-            string strsumEndOdoReading = "";
+            string strSumFuelOilCosts = "";
+            string strSumRepairsMaintenanceCosts = "";
             btnRestoreDefaults.Text = "Restore Default Data";
             try
             {
@@ -481,9 +481,9 @@ namespace ZenleNix
                             // column 5 for the same purpose. A trip is removed only when this
                             // cell's text is exactly "0.0", so "0", "0.00" or an empty value are
                             // kept.
-                            business = LogbookDataGridView.Rows[n].Cells[4].Value.ToString();
+                            privateKms = LogbookDataGridView.Rows[n].Cells[4].Value.ToString();
 
-                            if (business == "0.0")
+                            if (privateKms == "0.0")
                             {
                                 // Same back-step as the business filter: after a removal the next
                                 // row now sits at index n, so n-- keeps it from being skipped.
@@ -495,37 +495,37 @@ namespace ZenleNix
 
                         for (int i = 0; i < LogbookDataGridView.Rows.Count; i++)
                         {
-                            // The same single-row path as the business filter: an empty odometer
+                            // The same single-row path as the business filter: an empty cost
                             // cell counts as zero.
                             if (LogbookDataGridView.Rows.Count == 1)
                             {          
                                 sumDistanceKM += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[3].Value);
-                                sumDistanceMiles += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[4].Value);
-                                sumCostAmount += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[5].Value);
-                                sumStartOdoReading += LogbookDataGridView.Rows[i].Cells[7].Value.ToString() == "" ? 0 : System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[7].Value);
-                                sumEndOdoReading += LogbookDataGridView.Rows[i].Cells[8].Value.ToString() == "" ? 0 : System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[8].Value);
+                                sumPrivateKms += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[4].Value);
+                                sumBusinessKms += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[5].Value);
+                                sumFuelOilCosts += LogbookDataGridView.Rows[i].Cells[7].Value.ToString() == "" ? 0 : System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[7].Value);
+                                sumRepairsMaintenanceCosts += LogbookDataGridView.Rows[i].Cells[8].Value.ToString() == "" ? 0 : System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[8].Value);
                                 LogbookDataGridView.Rows[i].HeaderCell.Value = sequence.ToString();
                             }
                             else
                             {
                                 sumDistanceKM += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[3].Value);
-                                sumDistanceMiles += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[4].Value);
-                                sumCostAmount += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[5].Value);
+                                sumPrivateKms += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[4].Value);
+                                sumBusinessKms += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[5].Value);
                                 if (LogbookDataGridView.Rows[i].Cells[7].Value.ToString() == "")
                                 {
-                                    sumStartOdoReading += 0;
+                                    sumFuelOilCosts += 0;
                                 }
                                 else
                                 {
-                                    sumStartOdoReading += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[7].Value);
+                                    sumFuelOilCosts += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[7].Value);
                                 }
                                 if (LogbookDataGridView.Rows[i].Cells[8].Value.ToString() == "")
                                 {
-                                    sumEndOdoReading += 0;
+                                    sumRepairsMaintenanceCosts += 0;
                                 }
                                 else
                                 {
-                                    sumEndOdoReading += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[8].Value);
+                                    sumRepairsMaintenanceCosts += System.Convert.ToDouble(LogbookDataGridView.Rows[i].Cells[8].Value);
                                 }
                                 LogbookDataGridView.Rows[i].HeaderCell.Value = sequence.ToString();
                                 sequence++;
@@ -535,29 +535,29 @@ namespace ZenleNix
                         // One decimal with grouping, in the current culture; for example 1500.25
                         // becomes "1,500.3".
                         strSumDistanceKM = sumDistanceKM.ToString("#,0.0");
-                        strSumDistanceMiles = sumDistanceMiles.ToString("#,0.0");
-                        strSumCostAmount = sumCostAmount.ToString("#,0.0");
-                        if (sumStartOdoReading == 0)
+                        strSumPrivateKms = sumPrivateKms.ToString("#,0.0");
+                        strSumBusinessKms = sumBusinessKms.ToString("#,0.0");
+                        if (sumFuelOilCosts == 0)
                         {
-                            strsumStartOdoReading = "";
+                            strSumFuelOilCosts = "";
                         }
                         else
                         {
-                            strsumStartOdoReading = sumStartOdoReading.ToString("#,0.00");
+                            strSumFuelOilCosts = sumFuelOilCosts.ToString("#,0.00");
                         }
 
-                        if (sumEndOdoReading == 0)
+                        if (sumRepairsMaintenanceCosts == 0)
                         {
-                            strsumEndOdoReading = "";
+                            strSumRepairsMaintenanceCosts = "";
                         }
                         else
                         {
-                            strsumEndOdoReading = sumEndOdoReading.ToString("#,0.00");
+                            strSumRepairsMaintenanceCosts = sumRepairsMaintenanceCosts.ToString("#,0.00");
                         }                        
 
                         // There must be one string per grid column, 0 to 8, with the summed values
                         // placed at 3, 4, 5, 7 and 8.
-                        String[] logbookResultsTotal = { strSequence, strNA, strEmptyField, strSumDistanceKM, strSumDistanceMiles, strSumCostAmount, strEmpty1, strsumStartOdoReading, strsumEndOdoReading };
+                        String[] logbookResultsTotal = { strSequence, strNA, strEmptyField, strSumDistanceKM, strSumPrivateKms, strSumBusinessKms, strEmpty1, strSumFuelOilCosts, strSumRepairsMaintenanceCosts };
                         this.DisplayTotalLogbookResults(logbookResultsTotal); //THIS METHOD WAS ADDED AFTER CALCN OF TOTALS DISPLAYED.
 
                         // Styles the TOTAL row that was just appended as the last row.

@@ -1502,7 +1502,7 @@ namespace ZenleNix
         //FUNCTION TO GET UNIT INFORMATION FROM DEVICE FOLLOWING A SEARCH FOR DEVICE.
         public void GetUnitInformationFromPing()
         {
-            double dblMinutesInHours = 60;
+            double dblBytesPerLog = 60;
             double dblPackets = 0;
             byte byteFirst = 0;
             string strSWVersionNrAndSerialNrString;
@@ -1550,7 +1550,7 @@ namespace ZenleNix
             dblTotalMemoryUsageUsed = uintHighest + uintHighMid + uintLowMid + uintLowest;
                         
             //dividing by 60 to estimate the amount of logs taken.
-            dblPackets = dblTotalMemoryUsageUsed / dblMinutesInHours;
+            dblPackets = dblTotalMemoryUsageUsed / dblBytesPerLog;
 
             //convert from double dblPacket to int result for the progress bar estimate.
             intAmountOfLogsTakenResult = intAmountOfLogsTakenResult + System.Convert.ToInt16(dblPackets) + 1;

@@ -123,12 +123,12 @@ namespace ZenleNix
         {
             // The native call writes into this string's own buffer. Filling it with 1024 spaces
             // sizes it to match nSize.
-            var strIniFile = new string(' ', 1024);
-            GetPrivateProfileString(category, key, defaultValue, strIniFile, 1024, striniFile);
+            var strValueRetVal = new string(' ', 1024);
+            GetPrivateProfileString(category, key, defaultValue, strValueRetVal, 1024, striniFile);
             // The API ends the value with a null, and the rest is leftover padding. Example: the
             // value C:\Data leaves "C:\Data\0" plus spaces, and the split keeps "C:\Data". Values
             // longer than 1023 characters come back truncated.
-            return strIniFile.Split('\0')[0];
+            return strValueRetVal.Split('\0')[0];
         } /// End of GetIniFileString function
 
 
