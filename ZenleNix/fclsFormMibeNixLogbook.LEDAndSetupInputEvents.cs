@@ -532,8 +532,7 @@ namespace ZenleNix
             {
                 toolStripLabelDeviceStatusDescription.Text = "FORMATTING MibeNix. PLEASE WAIT... " +
                                                               e.ProgressPercentage.ToString() + "%";
-                // If the progress bar range does not cover the reported value,
-                // ArgumentOutOfRangeException is raised and the form closes.
+                toolStripProgressBarStatus.Maximum = 100;
                 toolStripProgressBarStatus.Value = e.ProgressPercentage;
             }
 

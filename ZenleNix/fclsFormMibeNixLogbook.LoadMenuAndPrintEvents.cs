@@ -750,6 +750,7 @@ namespace ZenleNix
 
                     // The progress bar is filled here only for a non-empty restore.
                     toolStripLabelDeviceStatusDescription.Text = "TRAVEL LOGBOOK FILE RESTORED SUCCESSFULLY";
+                    toolStripProgressBarStatus.Maximum = 100;
                     toolStripProgressBarStatus.Value = 100;
                 }
                 else
@@ -995,6 +996,7 @@ namespace ZenleNix
                 byteSendInitialSetupCmd = byteInitialSetupCmdResult;
                 // 60 marks that the command has been built; the rest of the bar is left to the
                 // send thread.
+                toolStripProgressBarStatus.Maximum = 100;
                 toolStripProgressBarStatus.Value = 60;
 
                 // The initial setup thread sends the initial setup command to the device flash.

@@ -522,6 +522,7 @@ namespace ZenleNix
                     MyRowStyle.ForeColor = Color.Black;
                     LogbookDataGridView.Rows[m].DefaultCellStyle = MyRowStyle;
                     toolStripLabelDeviceStatusDescription.Text = "TRAVEL LOGBOOK FILE RESTORED SUCCESSFULLY";
+                    toolStripProgressBarStatus.Maximum = 100;
                     toolStripProgressBarStatus.Value = 100;
                 }
                 else

@@ -104,6 +104,8 @@ namespace ZenleNix
             this.byteInitialSetupInformationCmd[3] = crcvalueTwo;
             //// Assign the reserved attribute
             this.byteInitialSetupInformationCmd[134] = eod;
+            //// Clear the data fields [4] through [131], so no byte of an earlier save stays behind a shorter value
+            Array.Clear(this.byteInitialSetupInformationCmd, 4, 128);
 
             // ASCII encoding turns any non-ASCII character into '?', so every character takes
             // exactly one byte. This is why the arrays are sized to the string length. A null

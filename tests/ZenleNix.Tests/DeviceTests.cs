@@ -99,6 +99,24 @@ namespace ZenleNix.Tests
                     Assert.Contains("INITIAL SETUP INFORMATION SAVED", session.StatusHistory);
                     Assert.Equal("ABC 123 XY", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(Path.Combine(strState, "setup.bin")), 0, 10));
                     Assert.Equal("tabPage1", session.OnUI(() => session.Get<TabControl>("tabControl1").SelectedTab.Name));
+
+                    // A second, shorter setup in the same run sends only what was typed.
+                    session.Answer("Clearing the device will delete", "OK");
+                    session.Click("clearInitialSetupInfoMenuItem");
+                    session.OnUI(() =>
+                    {
+                        session.Get<TextBox>("txtbInitialSetupRegNr").Text = "XY12";
+                        session.Get<TextBox>("txtbInitialSetupOdoReading").Text = "500";
+                        session.Get<TextBox>("txtbInitialSetupDate").Text = "2026/12/14";
+                        session.Get<TextBox>("txtbInitialSetupMakeType").Text = "Audi A3";
+                        session.Get<TextBox>("txtbInitialSetupValue").Text = "95000";
+                    });
+                    session.Click("btnInitialSetupSave");
+
+                    session.WaitUntil(() => SetupItems(session).Length == 5, 60, "the second setup");
+                    Assert.Equal("Registration Number: XY12", SetupItems(session)[0]);
+                    Assert.Equal("XY12".PadRight(10, '\0') + "500".PadRight(6, '\0') + "20261214" + "Audi A3".PadRight(50, '\0') + "95000".PadRight(7, '\0'),
+                        System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(Path.Combine(strState, "setup.bin"))));
                 }
             }
         }

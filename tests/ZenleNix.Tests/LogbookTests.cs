@@ -129,6 +129,7 @@ namespace ZenleNix.Tests
             string strState;
             string strPlaces = Path.Combine(Path.GetTempPath(), "places-" + Guid.NewGuid().ToString("N") + ".txt");
             File.WriteAllLines(strPlaces, File.ReadAllLines(Path.Combine(ConsoleProgramTests.RepositoryFolder, "stubs/Geocoder/places.txt")).Where(l => !l.Contains("Paarl")));
+            WithoutDeviceTests.MakeProfile();
             using (StandIn.Device(out strState, DeviceTests.NoFile))
             using (StandIn.Geocoder(strPlaces))
             using (FormSession session = new FormSession(true))
@@ -140,9 +141,7 @@ namespace ZenleNix.Tests
                 Download(session);
                 string[] strDownloaded = session.LogbookRows;
 
-                session.Click("btnAuotmatedUpdate");
-
-                session.WaitUntil(() => session.Get<Label>("lblLogbookDisplayType").Text == "Contains automated data", 120, "the address update");
+                UpdateLogbook(session);
                 string[] strDetails = session.LogbookRows.Select(r => r.Split('|')[6]).ToArray();
                 Assert.Equal("12 Long Street Cape Town 8001 South Africa to V&A Waterfront Breakwater Boulevard Cape Town 8001 South Africa", strDetails[0]);
                 Assert.Equal("Church Street Stellenbosch 7600 South Africa to Ryneveld Street Stellenbosch 7600 South Africa", strDetails[3]);
@@ -158,8 +157,44 @@ namespace ZenleNix.Tests
                 session.OnUI(() => settings.SetItemChecked(0, false));
                 Assert.Equal("DEFAULT DETAILS RESTORED", session.Status);
                 Assert.Equal(strDownloaded, session.LogbookRows);
+
+                // The update leaves the status bar's range at its trip count; a restore, a profile,
+                // a format and a setup save each set it back to 0..100 for their own progress.
+                ToolStripProgressBar progress = session.Get<ToolStripProgressBar>("toolStripProgressBarStatus");
+                UpdateLogbook(session);
+                WithoutDeviceTests.Restore(session, WithoutDeviceTests.Backup);
+                Assert.Equal("TRAVEL LOGBOOK FILE RESTORED SUCCESSFULLY", session.Status);
+                Assert.StartsWith("03-03-2014|45230|45233.2|3.2|0.0|3.2|Long Street to Waterfront|", session.LogbookRows[0]);
+                Assert.Equal(4, session.LogbookRows.Length);
+                Assert.Equal(100, session.OnUI(() => progress.Value));
+
+                UpdateLogbook(session);
+                WithoutDeviceTests.SelectProfile(session);
+                Assert.Equal("Contains ''Profile'' data", session.OnUI(() => session.Get<Label>("lblLogbookDisplayType").Text));
+                Assert.Equal(4, session.LogbookRows.Length);
+                Assert.Equal(100, session.OnUI(() => progress.Value));
+
+                UpdateLogbook(session);
+                session.Answer("Formatting the device will delete all logged data", "Yes");
+                session.Click("formatToolStripMenuItem");
+                session.WaitUntil(() => session.Status == "MibeNix FORMATTED. FULL MEMORY CAPACITY REGAINED.", 60, "the format");
+
+                UpdateLogbook(session);
+                session.Answer("Clearing the device will delete", "OK");
+                session.Click("clearInitialSetupInfoMenuItem");
+                session.Click("btnWriteInitialSetupData");
+                session.Click("btnInitialSetupSave");
+                session.WaitUntil(() => DeviceTests.SetupItems(session).Length == 5, 60, "the stored setup");
+                Assert.Equal("Registration Number: ABC123XY", DeviceTests.SetupItems(session)[0]);
             }
             File.Delete(strPlaces);
+        }
+
+        private static void UpdateLogbook(FormSession session)
+        {
+            session.Click("btnAuotmatedUpdate");
+            Assert.True(session.Get<System.Threading.Thread>("ReverseGeoAddressThread").Join(120000), "the address update");
+            Assert.Equal("Contains automated data", session.OnUI(() => session.Get<Label>("lblLogbookDisplayType").Text));
         }
 
         [Fact]

@@ -14,7 +14,7 @@ namespace ZenleNix.Tests
     /// </summary>
     public class WithoutDeviceTests
     {
-        private static readonly string Backup = Path.Combine(ConsoleProgramTests.TestFolder, "data/backup.csv");
+        internal static readonly string Backup = Path.Combine(ConsoleProgramTests.TestFolder, "data/backup.csv");
         private static readonly string BackupFolder = Path.Combine(FormSession.DocumentsFolder, "LogbookBackupData");
 
         internal static void Restore(FormSession session, string strFile)
@@ -71,20 +71,34 @@ namespace ZenleNix.Tests
             }
         }
 
-        [Fact]
-        public void DifferentRegistrationOpensAFileOfThatRegistrationsFolder()
+        /// <summary>
+        /// A backup of registration TESTPROFILE in that registration's folder, listed for the
+        /// sessions started after it.
+        /// </summary>
+        internal static string MakeProfile()
         {
             string strRegistrationFolder = Path.Combine(BackupFolder, "TESTPROFILE");
             Directory.CreateDirectory(strRegistrationFolder);
             File.Copy(Backup, Path.Combine(strRegistrationFolder, "profile.csv"), true);
             Directory.CreateDirectory(Path.Combine(FormSession.DocumentsFolder, "RegNrLookupDatabase"));
             File.WriteAllLines(Path.Combine(FormSession.DocumentsFolder, "RegNrLookupDatabase/RegNrLookupTable.csv"), new[] { "TESTPROFILE" });
+            return strRegistrationFolder;
+        }
+
+        internal static void SelectProfile(FormSession session)
+        {
+            session.OnUI(() => session.Get<OpenFileDialog>("openFileDialog1").FileName = "profile.csv");
+            session.Answer("Open a File to Restore", "Open");
+            session.OnUI(() => session.Get<ToolStripComboBox>("toolStripComboBoxDifferentRegNr").SelectedItem = "TESTPROFILE");
+        }
+
+        [Fact]
+        public void DifferentRegistrationOpensAFileOfThatRegistrationsFolder()
+        {
+            string strRegistrationFolder = MakeProfile();
             using (FormSession session = new FormSession(false))
             {
-                session.OnUI(() => session.Get<OpenFileDialog>("openFileDialog1").FileName = "profile.csv");
-                session.Answer("Open a File to Restore", "Open");
-
-                session.OnUI(() => session.Get<ToolStripComboBox>("toolStripComboBoxDifferentRegNr").SelectedItem = "TESTPROFILE");
+                SelectProfile(session);
 
                 Assert.Equal(strRegistrationFolder, session.OnUI(() => session.Get<OpenFileDialog>("openFileDialog1").InitialDirectory).Replace('\\', '/'));
                 Assert.Equal(4, session.LogbookRows.Length);
