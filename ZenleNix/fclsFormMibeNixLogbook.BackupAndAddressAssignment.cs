@@ -81,7 +81,7 @@ namespace ZenleNix
             string strInstallersOutputFolder = strDevicePathDirectories[3];
             DirectoryInfo directoryInstallersOutputInfo = new DirectoryInfo(strInstallersOutputFolder);
             string strSubfolderDirectoryName = toolStripComboBoxInitialSetupInformation.Items[0].ToString();
-            strSubfolderDirectoryName = strSubfolderDirectoryName.Substring(21, 8); // Get Final String
+            strSubfolderDirectoryName = strSubfolderDirectoryName.Substring(21, 8).TrimEnd('\0'); // Get Final String, less the zero bytes a registration under eight characters leaves in its field
             string removed;
             char RemoveChar = ' '; // remove space character
             // Remove the character

@@ -101,6 +101,8 @@ namespace ZenleNix.Tests
                     Assert.Equal("tabPage1", session.OnUI(() => session.Get<TabControl>("tabControl1").SelectedTab.Name));
 
                     // A second, shorter setup in the same run sends only what was typed.
+                    string strShortRegistrationFolder = Path.Combine(FormSession.DocumentsFolder, "LogbookBackupData/XY12");
+                    if (Directory.Exists(strShortRegistrationFolder)) Directory.Delete(strShortRegistrationFolder);
                     session.Answer("Clearing the device will delete", "OK");
                     session.Click("clearInitialSetupInfoMenuItem");
                     session.OnUI(() =>
@@ -115,6 +117,7 @@ namespace ZenleNix.Tests
 
                     session.WaitUntil(() => SetupItems(session).Length == 5, 60, "the second setup");
                     Assert.Equal("Registration Number: XY12", SetupItems(session)[0]);
+                    Assert.True(Directory.Exists(strShortRegistrationFolder));
                     Assert.Equal("XY12".PadRight(10, '\0') + "500".PadRight(6, '\0') + "20261214" + "Audi A3".PadRight(50, '\0') + "95000".PadRight(7, '\0'),
                         System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(Path.Combine(strState, "setup.bin"))));
                 }
