@@ -100,7 +100,8 @@ namespace ZenleNix.Tests
                     Assert.Equal("ABC 123 XY", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(Path.Combine(strState, "setup.bin")), 0, 10));
                     Assert.Equal("tabPage1", session.OnUI(() => session.Get<TabControl>("tabControl1").SelectedTab.Name));
 
-                    // A second, shorter setup in the same run sends only what was typed.
+                    // A second, shorter setup in the same run sends only what was typed, and its registration
+                    // of under eight characters gets its folder.
                     string strShortRegistrationFolder = Path.Combine(FormSession.DocumentsFolder, "LogbookBackupData/XY12");
                     if (Directory.Exists(strShortRegistrationFolder)) Directory.Delete(strShortRegistrationFolder);
                     session.Answer("Clearing the device will delete", "OK");
